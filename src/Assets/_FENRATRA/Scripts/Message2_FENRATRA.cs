@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+
+namespace FENRATRA {
+	public class Message2_FENRATRA {
+		private static Queue<MessageData_FENRATRA> m_Queue = new Queue<MessageData_FENRATRA>();
+
+		public static MessageData_FENRATRA Peek() {
+			if (m_Queue.Count == 0) {
+				return null;
+			}
+			return m_Queue.Peek();
+		}
+
+		public static void Add(MessageData_FENRATRA p_val) {
+			m_Queue.Enqueue(p_val);
+		}
+
+		public static void Remove() {
+			if (m_Queue.Count == 0) {
+				return;
+			}
+			m_Queue.Dequeue();
+		}
+
+		private static UIEV_Message m_Msg = new UIEV_Message();
+		public static void Begin() {
+			if (null == Peek()) {
+				return;
+			}
+			UI3D.Message.Show();
+			m_Msg.Init(false, Peek, Remove);
+		}
+
+		public static void Run(UIEV_Message.D_End p_cb) {
+			if (null == Peek()) {
+				return;
+			}
+			if (null == UI3D.Message) { UI3D.Message = UI3D.Message_inMain; }
+			UI3D.Message.Show();
+			m_Msg.E_End_Once = p_cb;
+			m_Msg.Init(false, Peek, Remove);
+		}
+	}
+}

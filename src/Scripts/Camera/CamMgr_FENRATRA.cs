@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace FENRATRA
+{
+    public class CamMgr_FENRATRA
+    {
+        public static Camera Game { get; set; }
+    }
+}

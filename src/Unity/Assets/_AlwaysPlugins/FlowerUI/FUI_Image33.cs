@@ -1,0 +1,23 @@
+namespace FUI {
+
+    //! @class FUI_Image33
+    //!通用图像(区分分辨率，分成3x3格图)
+    //!功能 = 网格方式 + 渲染顺序在股线框shadow之下
+    public class FUI_Image33 : FUI__Puzzle_33 {
+
+        #region static & constant
+
+        //! XML标签
+        public const string XnTag = "img33";
+
+        #endregion
+
+        public override float DefaultZ {
+            get {
+                return -6f;
+            }
+        }
+    }
+}
+
+//end of file
