@@ -146,6 +146,7 @@ namespace FUI
 				P_Parse_Area(xn_child);
 			}
 
+			P_calcRows();
 			P_calcMaxDigitWidth();
 		}
 
@@ -214,6 +215,38 @@ namespace FUI
 
 			if( false == m_Dict_Color.ContainsKey(key) )
 				m_Dict_Color.Add(key, index);
+		}
+
+		/*****************************************************************
+		 * <summary>
+		 * Digit Xml로부터
+		 * => the row of each colour (m_AreaAry_8): the rectangle around its glyphs font_<c>_*
+		 * </summary>
+		 *****************************************************************/
+		private static void P_calcRows()
+		{
+			m_AreaAry_8 = new FUI_Area[8];
+			foreach( FUI_Area area in m_MapS.Dict.Values )
+			{
+				string[]	ary = area.Name.Split('_');
+				if( 3 != ary.Length || 1 != ary[1].Length )
+					continue;
+
+				int		color = ary[1][0] - 'a';
+				if( color < 0 || color >= m_AreaAry_8.Length )
+					continue;
+
+				if( null == m_AreaAry_8[color] )
+				{
+					m_AreaAry_8[color] = new FUI_Area();
+					m_AreaAry_8[color].Name = ary[0] + "_" + ary[1];
+					m_AreaAry_8[color].UV = (Rect_QUALARA)area.UV.Raw;
+				}
+				else
+				{
+					m_AreaAry_8[color].UV.Bound(area.UV.Raw);
+				}
+			}
 		}
 
 		/*****************************************************************
@@ -550,9 +583,13 @@ namespace FUI
 			Vector3		pos;
 			FUI_Area	area = null;
 
+			// the rows of the colours (m_AreaAry_8) come from the digit file
+			if( null == m_AreaAry_8 )
+				Load_Digit();
+
 			for( int xnt_td = 0; xnt_td < 35; ++xnt_td )
 			{
-				area = m_Mgr.findArea_Default(xnt_td, "common_digit", out m_MapS);
+				area = m_Mgr.findArea_Default(xnt_td, "common_digit", out m_Map);
 				if( null != area )
 				{
 					XNT_TD = xnt_td;
@@ -576,16 +613,16 @@ namespace FUI
 			XNT_Mtrl = FUI_Base.MtrlType.RT;
 
 			Rect_QUALARA			uv = (Rect_QUALARA)area.UV.Raw;
-			uv.offsetX(m_MapS.TexX);
-			uv.offsetY(m_MapS.TexY);
+			uv.offsetX(m_Map.TexX);
+			uv.offsetY(m_Map.TexY);
 
 			pos				= (Vector3)uv.xy;
 
 			// make data info
 			if( null != mtrl.mainTexture )
 				XNT_NumMtWH = mtrl.mainTexture.width + "," + mtrl.mainTexture.height;
-			if( null != m_MapS && 0 != m_MapS.TexW && 0 != m_MapS.TexH )
-				XNT_NumMtWH = m_MapS.TexW + "," + m_MapS.TexH;
+			if( null != m_Map && 0 != m_Map.TexW && 0 != m_Map.TexH )
+				XNT_NumMtWH = m_Map.TexW + "," + m_Map.TexH;
 
 			XNT_NumMtXY	= pos.x + "," + pos.y;
 			XNT_NumDtWH	= uv.W + "," + uv.H;
@@ -597,7 +634,7 @@ namespace FUI
 			mc.GO	= this.gameObject;
 			mc.Canvas_W	= (0 == Page.Canvas_W) ? 1920 : Page.Canvas_W;
 			mc.Canvas_H	= (0 == Page.Canvas_H) ? 1080 : Page.Canvas_H;
-			mc.Map	= m_MapS;
+			mc.Map	= m_Map;
 			mc.Z	= p_z;
 			mc.Bound	= m_Bound;
 			mc.Bound_Host	= (null == m_Host) ? null : m_Host.Bound;

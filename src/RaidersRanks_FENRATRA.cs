@@ -282,7 +282,7 @@ namespace FENRATRA
             Arena_FENRATRA.Current = data.Arena;
         }
 
-        public static void ReLoad(bool p_ok, int p_cnt)
+        public static void ReLoad(bool p_ok, int p_cnt = 0)
         {
             switch (mapType)
             {

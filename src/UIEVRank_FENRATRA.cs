@@ -395,7 +395,7 @@ namespace FENRATRA
             LoadGame(currentMapIndex);
         }
 
-        public static void ReLoad(bool p_ok, int p_cnt)
+        public static void ReLoad(bool p_ok, int p_cnt = 0)
         {
             if (Rank_FENRATRA.GetPlayRankTimes(string.Empty) >= Rank_FENRATRA.PlayAllTimes)
             {

@@ -288,6 +288,7 @@ namespace FUI
 		{
 			m_Bound = null;
 			m_Font = null;
+			m_Children.Clear();
 			m_Area_Texture = null;
 			m_Mgr = null;
 			m_Rend = null;
@@ -597,7 +598,7 @@ namespace FUI
 				}
 			}
 		}
-		public Material P_takeMtrl(Texture2D p_t2d)
+		public Material P_takeMtrl(Texture2D p_t2d = null)
 		{
 			Shader shParent;
 			Material mtrl;
@@ -683,7 +684,7 @@ namespace FUI
 			return mtrl;
 		}
 		public delegate string D_TextureName(string p_name);
-		public void loadT2D(bool p_game, Dictionary<string, Texture2D> p_dict, D_TextureName p_cb = null)
+		public void loadT2D(bool p_game, Dictionary<string, Texture2D> p_dict = null, D_TextureName p_cb = null)
 		{
 			string path;
 			Material mtrl;

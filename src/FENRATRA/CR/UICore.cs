@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using FUI;
 using Sys;
-using Sys.Env;
+using static Sys.Env;
 
 namespace QUALARA
 {
@@ -377,7 +377,7 @@ public class UICore
 		p_dest.uv = v_uv2;
 	}
 
-	public static void changeUV( Element p_base, string p_id, string p_name, bool p_flip_u, bool p_u3d )
+	public static void changeUV( Element p_base, string p_id, string p_name, bool p_flip_u = false, bool p_u3d = true )
 	{
 		changeUV( p_base.TF, p_id, p_name, p_flip_u, p_u3d );
 	}
@@ -875,6 +875,10 @@ public class	Clickable : Boundable
 
 public class Image : Visible
 {
+	public void changeUV( string p_id, string p_name )
+	{
+		UICore.changeUV( this, p_id, p_name );
+	}
 }
 
 public class Button : Clickable

@@ -570,7 +570,7 @@ namespace FENRATRA
 
                         GRT_Car_FENRATRA.E_endAdjustUV();
                         GRT_NPC_FENRATRA.E_endAdjustUV();
-                        if (Main_FENRATRA.Next_BackFromGame == Main_FENRATRA.NextBackGame.Onlyme)
+                        if (Main_FENRATRA.Next_BackFromGame == Main_FENRATRA.MainStep.Onlyme)
                         {
                             UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
                         }
@@ -659,7 +659,7 @@ namespace FENRATRA
                         }
 
                         //f:不是最强黑猫体验赛
-                        if (UIEV_Lead.mLeadTur == UIEV_Lead.LeadTur.NONE ||
+                        if (UIEV_Lead.mLeadTur == UIEV_Lead.LeadTur.Unknow ||
                             UIEV_Lead.mLeadTur == UIEV_Lead.LeadTur.BlackCatTryUse ||
                             UIEV_Lead.mLeadTur == UIEV_Lead.LeadTur.BlackCat2TryUse)
                         {
@@ -809,7 +809,7 @@ namespace FENRATRA
                 {
                     case PlayMode.Shoot:
                         if (Shoot_FENRATRA.GetPlayShootTimes((int)Shoot_FENRATRA.playType - 1) < 3 &&
-                        UIEV_Chase.GetFirstCompletePushSuper == UIEV_Chase.PushSuperStep.NO)
+                        UIEV_Chase.GetFirstCompletePushSuper == UIEV_Chase.PushSuperStep.Unknow)
                         {
                             UIEV_Chase.GetFirstCompletePushSuper = UIEV_Chase.PushSuperStep.Dialog;
                             ShowShootRaiderSuperLead(false);
@@ -824,7 +824,7 @@ namespace FENRATRA
                         break;
                     case PlayMode.Raiders:
                         if (Raiders_FENRATRA.GetPlayRaidersTimes((int)Raiders_FENRATRA.mapType) < 2 &&
-                            UIEV_Deposer.GetFirstCompletePushSuper == UIEV_Deposer.PushSuperStep.NO)
+                            UIEV_Deposer.GetFirstCompletePushSuper == UIEV_Deposer.PushSuperStep.Unknow)
                         {
                             UIEV_Deposer.GetFirstCompletePushSuper = UIEV_Deposer.PushSuperStep.Dialog;
                             ShowShootRaiderSuperLead(true);

@@ -53,11 +53,11 @@ public class Timer_QUALARA : MonoBehaviour{
         }
     }
 
-    public static void Timeout(string p_id, float p_time, D_Timeout p_cb, object p_ud){
+    public static void Timeout(string p_id, float p_time, D_Timeout p_cb, object p_ud = null){
         P_Timeout(p_id, p_time, p_cb, p_ud, true);
     }
 
-    public static void Interval(string p_id, float p_time, D_Timeout p_cb, object p_ud){
+    public static void Interval(string p_id, float p_time, D_Timeout p_cb, object p_ud = null){
         P_Timeout(p_id, p_time, p_cb, p_ud, false);
     }
 

@@ -2,7 +2,7 @@ namespace FENRATRA
 {
 	using QUALARA;
 	using QUALARA.Delegate;
-	using QUALARA.UICore;
+	using static QUALARA.UICore;
 	using UnityEngine;
 
 	public class UIEV_Lottery

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 using UnityEngine;
 
 namespace FENRATRA {

@@ -219,6 +219,7 @@ namespace QUALARA
             SecurityElement se = m_Coll[0];
             return se.Text;
         }
+        public int parseText_Int() { return Xml_QUALARA.parseText_Int(this); }
         public void text(string p_val)
         {
             if (m_Coll.Count == 0) { return; }

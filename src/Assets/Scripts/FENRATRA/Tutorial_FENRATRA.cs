@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 using FUI;
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA
 {

@@ -96,6 +96,7 @@ namespace FENRATRA {
 
 			//-------------
 			Debug,
+			Onlyme,//----replay: the game reloads its own level
 
 			Count
 		};

@@ -1,6 +1,6 @@
 using UnityEngine;
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 namespace FENRATRA{
     public class UIEV_FX {
         #region Init_Cleanup

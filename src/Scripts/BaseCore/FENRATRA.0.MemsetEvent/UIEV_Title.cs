@@ -2,7 +2,7 @@ using UnityEngine;
 
 using FENRATRA;
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA{
 	public class UIEV_Title{

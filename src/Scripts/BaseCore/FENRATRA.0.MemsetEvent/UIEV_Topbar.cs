@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using FENRATRA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA{
 	public class UIEV_Topbar{

@@ -9,7 +9,7 @@ using QUALARA.ScreenHandler;
 using QUALARA.Graphic2D;
 using QUALARA.UIParticle;
 using QUALARA.UIParticle.UIMagic;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA
 {

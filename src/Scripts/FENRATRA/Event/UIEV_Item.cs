@@ -12,7 +12,7 @@ using QUALARA.Graphic2D;
 using QUALARA.UIAnimation;
 using QUALARA.UIParticle;
 using QUALARA.UIParticle.UIMagic;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA
 {
@@ -184,7 +184,7 @@ namespace FENRATRA
 
 			switch( Game_FENRATRA.GameType )
 			{
-			case Game_FENRATRA.PlayType.Unknow : gmPoint = 0; break;
+			case Game_FENRATRA.PlayType.Unknown : gmPoint = 0; break;
 			case Game_FENRATRA.PlayType.Story :
 				{
 					Value_Story_FENRATRA.StoryData story;

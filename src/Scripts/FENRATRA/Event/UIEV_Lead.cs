@@ -10,7 +10,7 @@ using QUALARA.UIAnimation;
 using QUALARA.Graphic2D;
 using QUALARA.UIParticle;
 using QUALARA.UIParticle.UIMagic;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA
 {

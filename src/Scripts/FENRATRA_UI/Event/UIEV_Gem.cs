@@ -8,7 +8,7 @@ using QUALARA;
 using QUALARA.Graphic2D;
 using QUALARA.UIParticle;
 using QUALARA.UIParticle.UIMagic;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA
 {

@@ -1,4 +1,4 @@
-using QUALARA.UICore;
+using static QUALARA.UICore;
 using FUI;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 using FENRATRA;
 
 namespace FENRATRA{

@@ -6,7 +6,7 @@ namespace FENRATRA{
 	{
 		public static bool isActive;
 		private static int startNum;
-		public static void Init( bool isBreakRecord , UIEV_Result.ShootBonusType[] types , int bonusnums)
+		public static void Init( bool isBreakRecord , UIEV_Result.ShootBonusType[] types , int bonusnums = 0)
 		{
 			isActive = true;
 			UI3D.ChaseBonus.Show();

@@ -1,5 +1,5 @@
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 using UnityEngine;
 
 

@@ -46,7 +46,7 @@ namespace FENRATRA
 		/// <summary>
 		/// Run this instance.
 		/// </summary>
-		public static void Run( UIEV_MessageS.D_End p_cb )   
+		public static void Run( UIEV_MessageS.D_End p_cb = null )   
 		{  
 			if( Peek() == null ) 
 			{ 
@@ -58,7 +58,7 @@ namespace FENRATRA
 		/// <summary>
 		/// Runs the in game.
 		/// </summary>
-		public static void Run_inGame( UIEV_MessageS.D_End p_cb )   
+		public static void Run_inGame( UIEV_MessageS.D_End p_cb = null )   
 		{  
 			if( Peek() == null ) 
 			{ 

@@ -1,6 +1,6 @@
 using System;
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 using UnityEngine;
 
 namespace FENRATRA {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using QUALARA;
 using Clickable = QUALARA.UICore.Clickable;
-using GRT;
+using static GRT;
 using UnityEngine;
 
 namespace FENRATRA

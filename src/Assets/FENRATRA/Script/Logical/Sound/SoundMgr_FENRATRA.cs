@@ -889,7 +889,7 @@ namespace FENRATRA
              mRoleCamera.fieldOfView = 60.0f;
              mRoleCamera.backgroundColor = Color.black;
 
-             if (Requirement_FENRATRA.Level >= Requirement_FENRATRA.MachineLevel.Mid)
+             if (Requirement_FENRATRA.Level >= Requirement_FENRATRA.HwLevel.Medium)
              {
                  Skybox _sb = mRoleCamera.gameObject.AddComponent<Skybox>();
                  _sb.material = Resources.Load<Material>("FENRATRA/FX/Sky/Sunny1/Sunny1");

@@ -4,7 +4,7 @@ using UnityEngine;
 using Debug = UnityEngine.Debug;
 
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA
 {

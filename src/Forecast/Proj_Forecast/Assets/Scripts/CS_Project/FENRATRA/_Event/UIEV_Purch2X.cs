@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 
 namespace FENRATRA
 {

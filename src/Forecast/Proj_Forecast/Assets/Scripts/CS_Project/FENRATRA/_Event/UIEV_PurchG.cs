@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using QUALARA;
-using QUALARA.UICore;
+using static QUALARA.UICore;
 using Debug = UnityEngine.Debug;
 
 namespace FENRATRA

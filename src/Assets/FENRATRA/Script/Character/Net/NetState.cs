@@ -1,0 +1,11 @@
+namespace FENRATRA
+{
+    // The state of an Http_FENRATRA request.
+    public enum NetState
+    {
+        Unknown,
+        Wait,
+        Succ,
+        Fail,
+    }
+}

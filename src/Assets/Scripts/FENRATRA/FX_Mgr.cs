@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace FENRATRA
+{
+	// Effects: a copy of the prefab FENRATRA/Prefab/FX/<name> under a parent (an empty object of that name when
+	// the prefab is missing: an effect only shows), with an optional behaviour added.
+	public class FX_Mgr
+	{
+		public const string Dir = "FENRATRA/Prefab/FX/";
+
+		// The level-up effect on the main screen's character, and its place under /Role_UI/Locator.
+		public static string LevelUpName = "fx_levelup";
+		public static Vector3 fx_levelupMain = Vector3.zero;
+
+		public static Transform playFX(System.Type p_type, string p_name, Transform p_parent, Vector3 p_pos)
+		{
+			GameObject prefab = Resources.Load<GameObject>(Dir + p_name);
+			GameObject go = null != prefab ? Object.Instantiate<GameObject>(prefab) : new GameObject();
+			go.name = p_name;
+			if (null != p_type)
+			{
+				go.AddComponent(p_type);
+			}
+			Transform tf = go.transform;
+			tf.parent = p_parent;
+			tf.localPosition = p_pos;
+			return tf;
+		}
+	}
+}
