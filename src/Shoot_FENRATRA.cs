@@ -20,6 +20,48 @@ namespace FENRATRA
 		// The boss chosen on the chase screen.
 		public static int uiAiIndex;
 
+		// Medal and star thresholds of the result: hit rates (hits / shots) and times taken (s).
+		public const float hitslevel01 = 0.5f;
+		public const float hitslevel02 = 0.8f;
+		public const float useTimelevel02 = 20f;
+		public const float useTimelevel03 = 40f;
+		public const int useTimelevel02_one = 20;
+		public const int useTimelevel02_bear = 25;
+		public const int useTimelevel02_ape = 30;
+
+		// The race: the boss's AI (a copy of its config, whose energy the missiles take), whether it runs,
+		// the time left (s), the player's shots and the hits on the boss.
+		public static ShootAI GameAI = new ShootAI();
+		public static bool gameGo;
+		public static float PlayerUseTime;
+		public static int PlayerShootTimes;
+		public static int AIShootedTimes;
+
+		public enum PlayType
+		{
+			Unknown,
+			OneEar,
+			BearBoos,
+			ApeDoctor,
+		}
+
+		public static PlayType playType
+		{
+			get { return (PlayType)(uiAiIndex + 1); }
+		}
+
+		// The fire button works while the chase runs.
+		public static bool canShoot
+		{
+			get { return gameGo; }
+		}
+
+		// The time taken by the race (s).
+		public static float PlayerTakeTime
+		{
+			get { return playercountTime - PlayerUseTime; }
+		}
+
 		// Config: the player's missile cool down and the race's count down.
 		public static int playerPC;
 		public static int playercountTime;
@@ -72,6 +114,59 @@ namespace FENRATRA
 			});
 		}
 
+		// "Again" on the result: the same boss once more, for diamonds past the free plays (p_ok false: the purchase failed).
+		public static void ReLoad(bool p_ok, int p_cnt = 0)
+		{
+			if (GetPlayShootTimes(uiAiIndex) >= playTimes)
+			{
+				if (!p_ok)
+				{
+					return;
+				}
+				if (Player_FENRATRA.me.Data.Jade < DiamondPrice)
+				{
+					UIEV_BuyD.Run(DiamondPrice - Player_FENRATRA.me.Data.Jade, true, ReLoad);
+					return;
+				}
+				Player_FENRATRA.me.Data.Jade -= DiamondPrice;
+				Player_FENRATRA.me.Data.JadeSpend += DiamondPrice;
+			}
+			Perfs_FENRATRA.SetInt(P_Key(uiAiIndex), GetPlayShootTimes(uiAiIndex) + 1);
+			P_Reset();
+			UIEV_Result.BuyShootAgainCallBack();
+		}
+
+		// Gives back the character selected before the chase (UIEV_Main keeps it).
+		public static void RecoveryChara()
+		{
+			Player_FENRATRA.me.Data.Selected = Perfs_FENRATRA.GetInt(UIEV_Main.BeforeShootChara);
+		}
+
+		// End of the race: the end camera of the chase holds the input.
+		public static void ShootEndCreatCam()
+		{
+			if (Game_FENRATRA.GameMode == Game_FENRATRA.PlayMode.Shoot)
+			{
+				ShootEndCameras.DonControlGame = true;
+			}
+		}
+
+		private static void P_Reset()
+		{
+			ShootAI cfg = null;
+			switch (playType)
+			{
+				case PlayType.OneEar: cfg = oneEar; break;
+				case PlayType.BearBoos: cfg = bearBoos; break;
+				case PlayType.ApeDoctor: cfg = apeDoctor; break;
+			}
+			GameAI = null == cfg ? new ShootAI() : cfg.Copy();
+			gameGo = false;
+			PlayerUseTime = playercountTime;
+			PlayerShootTimes = 0;
+			AIShootedTimes = 0;
+		}
+
 		private static void P_Pay()
 		{
 			Player_FENRATRA.me.Data.Jade -= DiamondPrice;
@@ -82,6 +177,7 @@ namespace FENRATRA
 		private static void P_Go()
 		{
 			Perfs_FENRATRA.SetInt(P_Key(uiAiIndex), GetPlayShootTimes(uiAiIndex) + 1);
+			P_Reset();
 			UIEV_Chase.isGo = true;
 			Game_FENRATRA.GameType = Game_FENRATRA.PlayType.Free;
 			Game_FENRATRA.GameMode = Game_FENRATRA.PlayMode.Shoot;
@@ -105,6 +201,11 @@ namespace FENRATRA
 			public int disMin;
 			public int disMax;
 			public int energy;
+
+			public ShootAI Copy()
+			{
+				return (ShootAI)MemberwiseClone();
+			}
 		}
 	}
 }

@@ -6,6 +6,11 @@ namespace UnityEngine
 {
 	public static class Debug
 	{
+		// Drawing is inert.
+		public static void DrawLine(Vector3 p_start, Vector3 p_end, Color p_color)
+		{
+		}
+
 		public static void Log(object p_message)
 		{
 			Host.Log(P_Text(p_message));

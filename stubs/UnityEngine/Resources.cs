@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources and UnityEngine.TextAsset (Unity 4): assets are the files under
 // Host.DataRoot + "/Resources", named by their path without extension, matched ignoring case segment by
 // segment. .txt/.xml/.bytes/.csv/.json (or no extension) give a TextAsset, .png/.jpg/.jpeg a Texture2D,
-// .prefab a prefab GameObject (an empty template named by the file, kept out of the scene). Anything
+// .prefab a prefab GameObject (an empty template named by the file, kept out of the scene), .mat a
+// Material (a blank placeholder), .wav/.ogg/.mp3 an AudioClip (length from a WAV header). Anything
 // else, or a missing file, gives null. Loaded assets are cached per file, as Unity keeps them.
 using System;
 using System.Collections.Generic;
@@ -122,6 +123,14 @@ namespace UnityEngine
 			{
 				return typeof(GameObject);
 			}
+			if (ext == ".mat")
+			{
+				return typeof(Material);
+			}
+			if (ext == ".wav" || ext == ".ogg" || ext == ".mp3")
+			{
+				return typeof(AudioClip);
+			}
 			return null;
 		}
 
@@ -141,6 +150,16 @@ namespace UnityEngine
 				t2d.LoadImage(File.ReadAllBytes(p_file));
 				t2d.name = name;
 				return t2d;
+			}
+			if (type == typeof(Material))
+			{
+				Material mtrl = new Material(Shader.Find("Diffuse"));
+				mtrl.name = name;
+				return mtrl;
+			}
+			if (type == typeof(AudioClip))
+			{
+				return AudioClip.FromBytes(name, File.ReadAllBytes(p_file));
 			}
 			GameObject go = new GameObject(name);
 			go.P_MakeAsset();

@@ -4,5 +4,7 @@ namespace FENRATRA
 	public enum SkillType_FENRATRA
 	{
 		Unknown,
+		ItemNoCost,
+		MissileLifeTime,
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace FENRATRA
 {
@@ -12,6 +13,9 @@ namespace FENRATRA
 		public static string LevelUpName = "fx_levelup";
 		public static Vector3 fx_levelupMain = Vector3.zero;
 
+		// Every effect played, for Cleanup.
+		private static List<Transform> m_List = new List<Transform>();
+
 		public static Transform playFX(System.Type p_type, string p_name, Transform p_parent, Vector3 p_pos)
 		{
 			GameObject prefab = Resources.Load<GameObject>(Dir + p_name);
@@ -24,7 +28,29 @@ namespace FENRATRA
 			Transform tf = go.transform;
 			tf.parent = p_parent;
 			tf.localPosition = p_pos;
+			m_List.Add(tf);
 			return tf;
+		}
+
+		// Plays a kept effect again at p_pos.
+		public static void replayFX(Transform p_tf, Vector3 p_pos)
+		{
+			p_tf.localPosition = p_pos;
+			p_tf.gameObject.SetActive(false);
+			p_tf.gameObject.SetActive(true);
+		}
+
+		// Destroys the effects still there (end of a race).
+		public static void Cleanup()
+		{
+			for (int i = 0; i < m_List.Count; i++)
+			{
+				if (null != m_List[i])
+				{
+					Object.Destroy(m_List[i].gameObject);
+				}
+			}
+			m_List.Clear();
 		}
 	}
 }

@@ -133,7 +133,7 @@ namespace FENRATRA
 				m_ME.Data.Jade = GameCfg_FENRATRA.User.NewAccount.Diamond;
 				m_ME.Boost.Count = GameCfg_FENRATRA.User.NewAccount.Boost;
 				m_ME.Missile.Count = GameCfg_FENRATRA.User.NewAccount.Missile;
-				m_ME.Shield.Count = GameCfg_FENRATRA.User.NewAccount.Missile;
+				m_ME.Shield.Count = GameCfg_FENRATRA.User.NewAccount.Shield;
 				m_ME.Stealth.Count = GameCfg_FENRATRA.User.NewAccount.Stealth;
 				
 				Perfs_FENRATRA.SetInt("u_a_c",1);

@@ -1,0 +1,24 @@
+using static QUALARA.UICore;
+
+namespace FENRATRA{
+	// The rule page of the time attack race (see UIEV_Rule).
+	public class UIEV_RuleT {
+		public static bool isActive { get; private set; }
+
+		public static void Init() {
+			isActive = true;
+			UIEV_Rule.Open(UI3D.RuleT, E_Click_OK);
+		}
+
+		public static void Framemove() {
+			if (isActive) {
+				UIEV_Rule.Blink(UI3D.RuleT);
+			}
+		}
+
+		private static void E_Click_OK(Clickable p_tgt) {
+			isActive = false;
+			UIEV_Rule.Close(UI3D.RuleT);
+		}
+	}
+}
