@@ -4,7 +4,7 @@ using FUI;
 using QUALARA;
 using UnityEngine;
 
-namespace Host
+namespace Player
 {
 	// What the Main scene holds, built as the editor did before it saved the scene:
 	// the objects the code finds by name, the UI tree from the layout, and the scene's start class.

@@ -7,7 +7,7 @@ using FUI;
 using QUALARA;
 using UnityEngine;
 
-namespace Host
+namespace Player
 {
 	// Does the Unity player's part: loads the Main scene, runs frames, reads one command a line.
 	public static class Program
