@@ -2,26 +2,9 @@ using UnityEngine;
 
 namespace FENRATRA
 {
-	// The effect of a pickup or a hit on a car: it switches its object off when done (Life s after it was switched on),
+	// The effect of a pickup or a hit on a car: switched off when done, as FX_AutoDeactive does,
 	// so that CarCollision_FENRATRA finds it idle and plays it again (FX_Mgr.replayFX).
-	public class FX_Bonus : MonoBehaviour
+	public class FX_Bonus : FX_AutoDeactive
 	{
-		private const float Life = 1f;
-
-		private float m_Time;
-
-		private void OnEnable()
-		{
-			m_Time = 0f;
-		}
-
-		private void Update()
-		{
-			m_Time += Time.deltaTime;
-			if (m_Time >= Life)
-			{
-				gameObject.SetActive(false);
-			}
-		}
 	}
 }
