@@ -19,6 +19,7 @@ namespace Player
 				if (p_args[i] == "--prefs") { UnityEngine.Host.PrefsPath = p_args[i + 1]; }
 			}
 			MainScene.Register();
+			GameScene.Register();
 			UnityEngine.Host.LoadScene("Main");
 			string line;
 			while (!UnityEngine.Host.QuitRequested && (line = Console.ReadLine()) != null)
@@ -114,6 +115,14 @@ namespace Player
 						if (null == fb.Render || !fb.Render.enabled || !fb.gameObject.activeInHierarchy) { continue; }
 						FUI_Number num = fb as FUI_Number;
 						shown.Add(null == num ? fb.name : fb.name + "=" + Number_Text(num));
+					}
+					// and what the code puts on a page besides its elements (e.g. the result's rating stars)
+					foreach (Renderer r in page.GetComponentsInChildren<Renderer>(true))
+					{
+						if (!r.enabled || !r.gameObject.activeInHierarchy) { continue; }
+						Transform tf = r.transform;
+						while (tf != page && null == tf.GetComponent<FUI_Base>()) { tf = tf.parent; }
+						if (tf == page) { shown.Add(r.name); }
 					}
 					if (shown.Count > 0)
 					{

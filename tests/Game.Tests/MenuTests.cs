@@ -1,5 +1,3 @@
-using System;
-using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -7,48 +5,8 @@ namespace Game.Tests
 {
 	// Issue 5: the menu's jobs from the program's start: the host builds the Main scene, runs frames and
 	// clicks by name, as a user types it (README's run command).
-	public class MenuTests : IDisposable
+	public class MenuTests : HostSession
 	{
-		readonly string m_Prefs = Path.Combine(Path.GetTempPath(), "fenratra-" + Guid.NewGuid().ToString("N") + ".prefs");
-
-		public void Dispose()
-		{
-			File.Delete(m_Prefs);
-		}
-
-		// runs the host with these commands and returns what it printed
-		string Run(params string[] p_cmds)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo("dotnet");
-			psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "host.dll"));
-			psi.ArgumentList.Add("--prefs");
-			psi.ArgumentList.Add(m_Prefs);
-			psi.RedirectStandardInput = true;
-			psi.RedirectStandardOutput = true;
-			psi.UseShellExecute = false;
-			using (Process p = Process.Start(psi))
-			{
-				foreach (string cmd in p_cmds)
-				{
-					p.StandardInput.WriteLine(cmd);
-				}
-				p.StandardInput.Close();
-				string ret = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return ret;
-			}
-		}
-
-		static readonly string[] ToSignIn = { "frames 90", "click pag_title/btn_touch", "click pag_tutorial/btn_skip", "frames 60" };
-
-		static string[] With(string[] p_a, params string[] p_b)
-		{
-			string[] ret = new string[p_a.Length + p_b.Length];
-			p_a.CopyTo(ret, 0);
-			p_b.CopyTo(ret, p_a.Length);
-			return ret;
-		}
-
 		[Fact]
 		public void ANewAccountGetsTheConfiguredGoldDiamondsAndItems()
 		{

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 namespace FENRATRA
 {
-	// Effects: a copy of the prefab FENRATRA/Prefab/FX/<name> under a parent (an empty object of that name when
-	// the prefab is missing: an effect only shows), with an optional behaviour added.
+	// Effects: a copy of the prefab FENRATRA/Prefab/FX/<name> under a parent (a bare particle system of that name
+	// when the prefab is missing: an effect only shows), with an optional behaviour added.
 	public class FX_Mgr
 	{
 		public const string Dir = "FENRATRA/Prefab/FX/";
@@ -20,6 +20,10 @@ namespace FENRATRA
 		{
 			GameObject prefab = Resources.Load<GameObject>(Dir + p_name);
 			GameObject go = null != prefab ? Object.Instantiate<GameObject>(prefab) : new GameObject();
+			if (null == prefab)
+			{
+				go.AddComponent<ParticleSystem>();
+			}
 			go.name = p_name;
 			if (null != p_type)
 			{

@@ -1467,14 +1467,14 @@ namespace FENRATRA
         public static void BuyShootAgainCallBack()
         {
             P_Cleanup();
-            Main_FENRATRA.Next_BackFromGame = Main_FENRATRA.MainStep.Unknown;
+            Main_FENRATRA.Next_BackFromGame = Main_FENRATRA.MainStep.Onlyme;
             SoundMgr_FENRATRA.StopSE();
         }
 		
 		  private static void E_Click_Again(UICore.Clickable p_tgt)
         {
             P_Cleanup();
-            Main_FENRATRA.Next_BackFromGame = Main_FENRATRA.MainStep.Unknown;
+            Main_FENRATRA.Next_BackFromGame = Main_FENRATRA.MainStep.Onlyme;
             SoundMgr_FENRATRA.StopSE();
 
         }

@@ -14,6 +14,8 @@ namespace FENRATRA
 	// Ary_Obstacle: the NPC traffic of NpcMgr_FENRATRA.Ary_Data, on /Stage/Cars/Npc_<i> (model AB
 	// FENRATRA/AB/<platform>npc/npc00<model>); any SphereCollider child of its model is an obstacle sphere
 	// (a model without any gets one, radius 1.2). CarMove_FENRATRA puts it on the route at its Lane and LR.
+	// A car's model without its legacy Animation, or the user's without its shadow character_0<N>_shadow
+	// (cha00<N>), gets an empty one.
 	public class Car_FENRATRA : MonoBehaviour
 	{
 		public enum DispType
@@ -109,10 +111,9 @@ namespace FENRATRA
 			CarAICtr_FENRATRA.aIMissileDic.Clear();
 		}
 
-		// The race is over.
+		// The race is over (its cars run until the level is unloaded; the next stage's Reset drops them).
 		public static void Term()
 		{
-			Reset();
 			m_Ary_ACD = new Value_FENRATRA.AiCarData[0];
 			m_ExtraNPC = false;
 			for (int i = 0; i < m_List_AB.Count; i++)
@@ -282,6 +283,15 @@ namespace FENRATRA
 				}
 			}
 			checkWheelStatic(model.name, cw);
+			if (null == model.animation)
+			{
+				model.gameObject.AddComponent<Animation>();
+			}
+			string shadow = "character_0" + p_model.Substring(p_model.Length - 1) + "_shadow";
+			if (p_isUser && null == model.FindChild(shadow))
+			{
+				GO_QUALARA.New(shadow, model);
+			}
 
 			CarMove_FENRATRA cm = model.gameObject.AddComponent<CarMove_FENRATRA>();
 			cm.isUser = p_isUser;

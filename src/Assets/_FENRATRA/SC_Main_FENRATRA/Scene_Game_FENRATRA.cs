@@ -1,0 +1,50 @@
+using UnityEngine;
+using Sys;
+using QUALARA;
+
+namespace FENRATRA
+{
+	public class Scene_Game_FENRATRA : Sys.MonoBase
+	{
+		void Awake()
+		{
+			Sys.Env.Initializer.Reset();
+			Sys.Env.Construct(new Game_FENRATRA(),delegate(Transform p_tf)
+			{
+				switch(p_tf.name)
+				{
+					case "Camera_UI":
+					{
+						Sys.Env.Initializer.Add("Camera_UI");
+						p_tf.gameObject.AddComponent<Camera_UI_FENRATRA>();
+						break;
+					}
+				}
+				return null;
+			});
+		}
+
+		void Start ()
+		{
+			Application.targetFrameRate = 60;
+			Input.simulateMouseWithTouches = true;
+		}
+
+		void Update()
+		{
+			Input_QUALARA.Framemove();
+			if(Main != null)
+			{
+				Main.Framemove();
+			}
+			Perfs_FENRATRA.Save();
+		}
+		void OnGUI()
+		{
+			if(Main != null)
+			{
+				Main.OnGUI();
+			}
+		}
+	}
+}

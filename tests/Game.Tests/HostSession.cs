@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
+
+namespace Game.Tests
+{
+	// Runs the host (README's run command) as a user types it, with a save of its own.
+	public abstract class HostSession : IDisposable
+	{
+		protected readonly string m_Prefs = Path.Combine(Path.GetTempPath(), "fenratra-" + Guid.NewGuid().ToString("N") + ".prefs");
+
+		public void Dispose()
+		{
+			File.Delete(m_Prefs);
+		}
+
+		// a new player: title, tutorial skipped, up to the daily sign-in
+		protected static readonly string[] ToSignIn = { "frames 90", "click pag_title/btn_touch", "click pag_tutorial/btn_skip", "frames 60" };
+
+		// runs the host with these commands and returns what it printed
+		protected string Run(params string[] p_cmds)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("dotnet");
+			psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "host.dll"));
+			psi.ArgumentList.Add("--prefs");
+			psi.ArgumentList.Add(m_Prefs);
+			psi.RedirectStandardInput = true;
+			psi.RedirectStandardOutput = true;
+			psi.UseShellExecute = false;
+			using (Process p = Process.Start(psi))
+			{
+				foreach (string cmd in p_cmds)
+				{
+					p.StandardInput.WriteLine(cmd);
+				}
+				p.StandardInput.Close();
+				string ret = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return ret;
+			}
+		}
+
+		protected static string[] With(string[] p_a, params string[] p_b)
+		{
+			string[] ret = new string[p_a.Length + p_b.Length];
+			p_a.CopyTo(ret, 0);
+			p_b.CopyTo(ret, p_a.Length);
+			return ret;
+		}
+
+		// what was printed between the unknown commands p_from (null: the start) and p_to, markers typed into the session
+		protected static string Between(string p_text, string p_from, string p_to)
+		{
+			int from = null == p_from ? 0 : p_text.IndexOf("unknown command: " + p_from);
+			int to = p_text.IndexOf("unknown command: " + p_to);
+			return p_text.Substring(from, to - from);
+		}
+
+		// the last value that `screen` showed for a number
+		protected static string Shown(string p_text, string p_number)
+		{
+			MatchCollection m = Regex.Matches(p_text, " " + p_number + "=([^ \n]*)");
+			return m.Count == 0 ? null : m[m.Count - 1].Groups[1].Value;
+		}
+	}
+}
