@@ -84,10 +84,12 @@ namespace Game.Tests
 		public void TheResultRatesTheRaceAndBackAddsTheGoldAndKeepsTheRecord()
 		{
 			string text = Run(With(ToMatch, "frames 1400", "screen", "mark1", "click pag_result/btn31h_1", "frames 150", "screen", "mark2"));
-			Assert.Contains("Mode: 1, Rank: 1 <= 3: True", text);
+			// second behind the fast car of the five: two stars (limits 1, 2 and 3)
+			Assert.Contains("Mode: 1, Rank: 2 <= 3: True", text);
 			string result = Between(text, null, "mark1");
-			Assert.Contains(" star_1 star_2 star_3", result);
-			Assert.Equal("1", Shown(result, "number_rank"));
+			Assert.Contains(" star_1 star_2", result);
+			Assert.DoesNotContain("star_3", result);
+			Assert.Equal("2", Shown(result, "number_rank"));
 			Assert.Equal("150", Shown(result, "number_collect"));
 			string elapsed = Shown(result, "number_elapsed");
 			Assert.InRange(Seconds(elapsed), 30, 60);
@@ -97,7 +99,7 @@ namespace Game.Tests
 			Assert.Equal("100150", Shown(back, "number_gold"));
 			string save = File.ReadAllText(m_Prefs);
 			Assert.Contains("<u_d_g>100150</u_d_g>", save);
-			Assert.Contains("<r_f_11_rat>3</r_f_11_rat>", save);
+			Assert.Contains("<r_f_11_rat>2</r_f_11_rat>", save);
 			Assert.DoesNotContain("Exception", text);
 		}
 
