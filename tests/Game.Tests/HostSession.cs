@@ -18,6 +18,17 @@ namespace Game.Tests
 		// a new player: title, tutorial skipped, up to the daily sign-in
 		protected static readonly string[] ToSignIn = { "frames 90", "click pag_title/btn_touch", "click pag_tutorial/btn_skip", "frames 60" };
 
+		// then signed in, with the first character hired, on the main screen
+		protected static readonly string[] ToHired = With(ToSignIn, "click pag_sign/btn31h_next", "frames 150",
+			"click pag_main/btn31_upgrade", "click pag_employ/btn31h_buy", "frames 60");
+
+		// race time (s) from the HUD's mm:ss:cc
+		protected static float Seconds(string p_shown)
+		{
+			string[] t = p_shown.Split(':');
+			return int.Parse(t[0]) * 60 + int.Parse(t[1]) + int.Parse(t[2]) / 100f;
+		}
+
 		// runs the host with these commands and returns what it printed
 		protected string Run(params string[] p_cmds)
 		{

@@ -10,18 +10,10 @@ namespace Game.Tests
 	public class RaceTests : HostSession
 	{
 		// a new player signs in, hires the first character and starts the quick race's speed race on arena 1
-		static readonly string[] ToRule = With(ToSignIn, "click pag_sign/btn31h_next", "frames 150",
-			"click pag_main/btn31_upgrade", "click pag_employ/btn31h_buy", "frames 60",
-			"click pag_main/btn31h_4", "click pag_quick/btn31h_next", "click pag_item/btn31h_next", "frames 100");
+		static readonly string[] ToRule = With(ToHired, "click pag_main/btn31h_4", "click pag_quick/btn31h_next", "click pag_item/btn31h_next", "frames 100");
 
 		// the rule page closed, then the countdown (5 s) to GO
 		static readonly string[] ToMatch = With(ToRule, "click pag_rule-s/btn31h_confirm", "frames 200");
-
-		static float Seconds(string p_shown)
-		{
-			string[] t = p_shown.Split(':');
-			return int.Parse(t[0]) * 60 + int.Parse(t[1]) + int.Parse(t[2]) / 100f;
-		}
 
 		[Fact]
 		public void TheQuickRaceLoadsTheStageAndCountsDownToTheRace()
