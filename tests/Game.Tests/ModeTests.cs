@@ -120,23 +120,26 @@ namespace Game.Tests
 		[Fact]
 		public void TheOpponentsArePassedAsTheHudRankShowsAndTheFastOneFinishesAhead()
 		{
-			string[] cmds = With(ToQuick(1, "s"), "frames 150");
-			for (int i = 0; i < 10; i++)
+			string[] cmds = With(ToQuick(1, "s"), "frames 120");
+			for (int i = 0; i < 15; i++)
 			{
 				cmds = With(cmds, "frames 8", "screen");
 			}
-			string text = Run(With(cmds, "mark1", "frames 1300", "mark2"));
+			string text = Run(With(cmds, "mark1", "frames 400", "screen", "mark2", "frames 1000", "mark3"));
+			// from the back of the grid past the slow cars, the fast one still starting
 			int[] ranks = Regex.Matches(Between(text, "mark0", "mark1"), " number_rank=([0-9])").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
-			Assert.Equal(6, ranks.First());
-			Assert.Equal(2, ranks.Last());
+			Assert.Equal(6, ranks.Max());
+			Assert.Equal(1, ranks.Last());
 			Assert.True(ranks.Distinct().Count() > 2);
-			Assert.Contains("Mode: 1, Rank: 2 <= 3: True", Between(text, "mark1", "mark2"));
+			// the fast car (160 km/h against the user's 150) passes him and finishes ahead
+			Assert.Equal("2", Shown(Between(text, "mark1", "mark2"), "number_rank"));
+			Assert.Contains("Mode: 1, Rank: 2 <= 3: True", Between(text, "mark2", "mark3"));
 		}
 
 		[Fact]
 		public void ACarOrTheTrafficAheadSlowsTheUserAndStealthPassesThrough()
 		{
-			string[] onCar = With(ToQuick(1, "s"), "frames 155", "axis Horizontal -1");
+			string[] onCar = With(ToQuick(1, "s"), "frames 150", "axis Horizontal -1");
 			string[] onNpc = With(ToQuick(1, "s"), "frames 290");
 			string[] stealth = With(ToQuick(1, "s"), "frames 250", "click pag_game/btn21_item_1");
 			for (int i = 0; i < 15; i++)
