@@ -22,6 +22,18 @@ namespace Game.Tests
 		protected static readonly string[] ToHired = With(ToSignIn, "click pag_sign/btn31h_next", "frames 150",
 			"click pag_main/btn31_upgrade", "click pag_employ/btn31h_buy", "frames 60");
 
+		// story, chapter 1, stage 1 (a speed race against three slow cars), its plot read, the rule page closed
+		protected static readonly string[] ToStory = With(ToHired, "click pag_main/btn_story", "click pag_story/btn_card_1",
+			"click pag_stage/btn31h_next", "click pag_item/btn31h_next", "frames 30", "tap 960 540", "frames 100",
+			"click pag_rule-s/btn31h_confirm");
+
+		// the quick race's mode p_mode on arena 1 (no opponents in a time attack), its rule page closed
+		protected static string[] ToQuick(int p_mode, string p_rule)
+		{
+			return With(ToHired, "click pag_main/btn31h_4", "click pag_quick/btn_mode_" + p_mode, "click pag_quick/btn31h_next",
+				"click pag_item/btn31h_next", "frames 100", "screen", "mark0", "click pag_rule-" + p_rule + "/btn31h_confirm");
+		}
+
 		// race time (s) from the HUD's mm:ss:cc
 		protected static float Seconds(string p_shown)
 		{

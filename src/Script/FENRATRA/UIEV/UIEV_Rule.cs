@@ -4,8 +4,8 @@ using static QUALARA.UICore;
 namespace FENRATRA{
 	// What the rule pages of the race (UIEV_RuleC/D/K/R/S/T/V, one a mode) share. A rule page opens when the race
 	// has faded in (Game_FENRATRA at Game_Tip_Rule) and its OK button closes it; the race then goes on to the item
-	// check and the count down. In the chase (Shoot) the race stays at Game_Tip_Rule until the boss is ready
-	// (ShootCarAICtr_FENRATRA.MaskMiddleGameBegin).
+	// check and the count down. In the chase (Shoot) the race goes on from Game_Tip_Rule to its count down
+	// (ShootCarAICtr_FENRATRA.MaskMiddleGameBegin, set by UIEV_RuleC).
 	public class UIEV_Rule {
 		public static void Open(UI3D.Page_Rule p_page, Clickable.Delegate.D_Touch p_ok) {
 			p_page.Show();

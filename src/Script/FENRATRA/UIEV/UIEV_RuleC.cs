@@ -19,6 +19,7 @@ namespace FENRATRA{
 		private static void E_Click_OK(Clickable p_tgt) {
 			isActive = false;
 			UIEV_Rule.Close(UI3D.RuleC);
+			ShootCarAICtr_FENRATRA.MaskMiddleGameBegin = true;
 		}
 	}
 }

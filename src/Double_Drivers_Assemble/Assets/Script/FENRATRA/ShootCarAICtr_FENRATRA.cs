@@ -5,7 +5,7 @@ namespace FENRATRA
 	// The boss's driver in the chase (Shoot mode), with the boss's config Shoot_FENRATRA.GameAI:
 	// it keeps between disMin and disMax metres ahead of the user (raceAdd km/h faster when closer, slower when
 	// further), and changes lane every laneFre seconds. intResult: 0 running, 1 the user won, 2 he lost.
-	// MaskMiddleGameBegin: the boss is in place, the count down may start.
+	// MaskMiddleGameBegin: the chase's rule page is closed (UIEV_RuleC), the count down may start.
 	public class ShootCarAICtr_FENRATRA : MonoBehaviour
 	{
 		public static int intResult;
@@ -24,7 +24,6 @@ namespace FENRATRA
 			m_AI = Shoot_FENRATRA.GameAI;
 			m_Lane = m_CM.Horizon;
 			intResult = 0;
-			MaskMiddleGameBegin = true;
 		}
 
 		void OnDestroy()
