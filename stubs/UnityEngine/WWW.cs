@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.WWW (Unity 4): a real HTTP GET through .NET's HttpClient (which honours the
-// standard http_proxy variable). The request runs in the background; isDone turns true when it ends.
-// text/bytes are empty and error null until then; a failed request or an HTTP error status sets error.
+// standard http_proxy variable). The request is made at once (the frame waits for it, at most 10 s), so runs
+// repeat; isDone is then true. A failed request or an HTTP error status sets error.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -9,17 +9,17 @@ namespace UnityEngine
 {
 	public sealed class WWW
 	{
-		static readonly HttpClient s_Client = new HttpClient();
+		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
 		string m_Url;
-		volatile bool m_Done;
+		bool m_Done;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 
 		public WWW(string p_url)
 		{
 			m_Url = p_url;
-			Task.Run(() => P_Get());
+			P_Get().GetAwaiter().GetResult();
 		}
 
 		public bool isDone

@@ -10,7 +10,10 @@ namespace Game.Tests
 	{
 		protected readonly string m_Prefs = Path.Combine(Path.GetTempPath(), "fenratra-" + Guid.NewGuid().ToString("N") + ".prefs");
 
-		public void Dispose()
+		// the http_proxy the host's requests go through (the ranking server's stand-in), none when null
+		protected string m_Proxy;
+
+		public virtual void Dispose()
 		{
 			File.Delete(m_Prefs);
 		}
@@ -48,6 +51,12 @@ namespace Game.Tests
 			psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "host.dll"));
 			psi.ArgumentList.Add("--prefs");
 			psi.ArgumentList.Add(m_Prefs);
+			psi.Environment.Remove("http_proxy");
+			psi.Environment.Remove("HTTP_PROXY");
+			if (null != m_Proxy)
+			{
+				psi.Environment["http_proxy"] = m_Proxy;
+			}
 			psi.RedirectStandardInput = true;
 			psi.RedirectStandardOutput = true;
 			psi.UseShellExecute = false;
