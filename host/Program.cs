@@ -33,6 +33,7 @@ namespace Player
 					case "tap": Tap(P_Float(w[1]), P_Float(w[2])); break;
 					case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); UnityEngine.Host.Frame(); break;
 					case "axis": Input.SetAxis(w[1], P_Float(w[2])); break;
+					case "text": GUI.TypeText(line.Trim().Substring(4).Trim()); UnityEngine.Host.Frame(); break;
 					case "screen": Console.Write(Screen_Text()); break;
 					case "quit": return 0;
 					default: Console.WriteLine("unknown command: " + w[0]); break;

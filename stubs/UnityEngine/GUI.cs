@@ -1,11 +1,21 @@
 // Stand-in for UnityEngine's immediate-mode GUI (Unity 4): inert. Nothing is drawn and nothing is
-// clicked headless: buttons return false, toggles and text areas return the value passed in.
+// clicked headless: buttons return false, toggles return the value passed in, and a text area the
+// value passed in, or the text typed (TypeText, by the host and tests: stand-in only) into the text area
+// drawn next.
 using System;
 
 namespace UnityEngine
 {
 	public static class GUI
 	{
+		static string s_Typed;
+
+		// The text the user types into the text area on the screen.
+		public static void TypeText(string p_text)
+		{
+			s_Typed = p_text;
+		}
+
 		public static bool Button(Rect p_position, string p_text)
 		{
 			return false;
@@ -13,6 +23,11 @@ namespace UnityEngine
 
 		public static string TextArea(Rect p_position, string p_text, GUIStyle p_style)
 		{
+			if (s_Typed != null)
+			{
+				p_text = s_Typed;
+				s_Typed = null;
+			}
 			return p_text;
 		}
 	}

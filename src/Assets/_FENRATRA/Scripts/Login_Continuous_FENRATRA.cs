@@ -138,12 +138,12 @@ namespace FENRATRA {
 					case MessageBonusType_FENRATRA.Shield:
 						bonusA += "Shield-";
 						Player_FENRATRA.me.Shield.Count += bonus_item;
-						item = MessageBonusType_FENRATRA.Stealth;
+						item = MessageBonusType_FENRATRA.Shield;
 						break;
 					case MessageBonusType_FENRATRA.Stealth:
 						bonusA += "Stealth-";
 						Player_FENRATRA.me.Stealth.Count += bonus_item;
-						item = MessageBonusType_FENRATRA.Shield;
+						item = MessageBonusType_FENRATRA.Stealth;
 						break;
 					}
 					bonusA += bonus_item + "";

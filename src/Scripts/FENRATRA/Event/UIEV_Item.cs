@@ -322,12 +322,12 @@ namespace FENRATRA
 			case ItemType_FENRATRA.Shield :
 				Player_FENRATRA.me.Data.ItemBuy_Shield++;
 				Player_FENRATRA.me.Data.ItemBuy_Shield_Mission += v_cost;
-				v_msg = new MessageData_FENRATRA( MessageDescrip_FENRATRA.Buy, MessageBonusType_FENRATRA.Stealth, v_cost );
+				v_msg = new MessageData_FENRATRA( MessageDescrip_FENRATRA.Buy, MessageBonusType_FENRATRA.Shield, v_cost );
 				break;
 			case ItemType_FENRATRA.Stealth :
 				Player_FENRATRA.me.Data.ItemBuy_Stealth++;
 				Player_FENRATRA.me.Data.ItemBuy_Stealth_Mission += v_cost;
-				v_msg = new MessageData_FENRATRA( MessageDescrip_FENRATRA.Buy, MessageBonusType_FENRATRA.Shield, v_cost );
+				v_msg = new MessageData_FENRATRA( MessageDescrip_FENRATRA.Buy, MessageBonusType_FENRATRA.Stealth, v_cost );
 				break;
 			default : return;
 			}
