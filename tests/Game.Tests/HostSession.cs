@@ -10,6 +10,9 @@ namespace Game.Tests
 	{
 		protected readonly string m_Prefs = Path.Combine(Path.GetTempPath(), "fenratra-" + Guid.NewGuid().ToString("N") + ".prefs");
 
+		// the folder the host runs in (it finds its data in the first src/Assets above it), the test's own when null
+		protected string m_WorkDir;
+
 		// the http_proxy the host's requests go through (the ranking server's stand-in), none when null
 		protected string m_Proxy;
 
@@ -51,6 +54,10 @@ namespace Game.Tests
 			psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "host.dll"));
 			psi.ArgumentList.Add("--prefs");
 			psi.ArgumentList.Add(m_Prefs);
+			if (null != m_WorkDir)
+			{
+				psi.WorkingDirectory = m_WorkDir;
+			}
 			psi.Environment.Remove("http_proxy");
 			psi.Environment.Remove("HTTP_PROXY");
 			if (null != m_Proxy)

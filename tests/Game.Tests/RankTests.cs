@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -27,7 +28,24 @@ namespace Game.Tests
 		public override void Dispose()
 		{
 			m_Server.Stop();
+			if (null != m_WorkDir)
+			{
+				Directory.Delete(m_WorkDir, true);
+			}
 			base.Dispose();
+		}
+
+		static void P_Copy(string p_from, string p_to)
+		{
+			Directory.CreateDirectory(p_to);
+			foreach (string file in Directory.GetFiles(p_from))
+			{
+				File.Copy(file, Path.Combine(p_to, Path.GetFileName(file)));
+			}
+			foreach (string dir in Directory.GetDirectories(p_from))
+			{
+				P_Copy(dir, Path.Combine(p_to, Path.GetFileName(dir)));
+			}
 		}
 
 		static readonly string[] ToRanking = With(ToHired, "click pag_main/btn31h_1", "frames 90", "screen", "mark1");
@@ -84,6 +102,28 @@ namespace Game.Tests
 			Assert.Equal("1", Shown(back, "number_cur-rank"));
 			Assert.Equal("4", Shown(back, "number_remain"));
 			Assert.Contains("<t>1</t><k>1</k>", m_Server.Answer("/rank/query.php", new Dictionary<string, string> {
+				{ "id", "0a1b2c3d4e5f60718293a4b5c6d7e8f9" }, { "arena", "1" } }));
+		}
+
+		[Fact]
+		public void ARankTimeUnderTheFloorIsRefusedWithItsMessage()
+		{
+			// the game's data with a rank race of two laps on arena 1: about 27 s, under the floor of 55 s
+			string src = Path.GetFullPath(Path.Combine(UnityEngine.Host.DataRoot, ".."));
+			m_WorkDir = Path.Combine(Path.GetTempPath(), "fenratra-" + System.Guid.NewGuid().ToString("N"));
+			P_Copy(Path.Combine(src, "Assets", "Resources"), Path.Combine(m_WorkDir, "src", "Assets", "Resources"));
+			P_Copy(Path.Combine(src, "layout"), Path.Combine(m_WorkDir, "src", "layout"));
+			string free = Path.Combine(m_WorkDir, "src", "Assets", "Resources", "FENRATRA", "Value", "IN", "free.txt");
+			File.WriteAllText(free, File.ReadAllText(free).Replace("7,1,are001,are001,5,", "7,1,are001,are001,2,"));
+			string text = Run(With(ToRanking, "click pag_ranking/btn31h_next", "frames 100", "click pag_rule-r/btn31h_confirm",
+				"frames 1000", "screen", "mark2", "frames 200", "screen", "mark3"));
+			Assert.Contains("pag_message-s: font_descrip", Between(text, "mark1", "mark2"));
+			Assert.DoesNotContain("commit.php", text);
+			// back on the ranking screen, still unranked
+			string back = Between(text, "mark2", "mark3");
+			Assert.Contains("pag_ranking:", back);
+			Assert.Contains(" font_fail ", back);
+			Assert.DoesNotContain("<t>1</t>", m_Server.Answer("/rank/query.php", new Dictionary<string, string> {
 				{ "id", "0a1b2c3d4e5f60718293a4b5c6d7e8f9" }, { "arena", "1" } }));
 		}
 	}
