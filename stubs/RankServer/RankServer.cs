@@ -68,7 +68,8 @@ public class RankServer
 				catch (SocketException) { return; }
 				using (client)
 				{
-					P_Serve(client.GetStream());
+					try { P_Serve(client.GetStream()); }
+					catch (IOException) { }
 				}
 			}
 		}) { IsBackground = true }.Start();
