@@ -114,7 +114,7 @@ namespace Game.Tests
 				"click pag_rule-c/btn31h_confirm", "frames 100", "screen", "mark2");
 			for (int i = 0; i < 12; i++)
 			{
-				cmds = With(cmds, "click pag_game/btn21_temp", "frames 10");
+				cmds = With(cmds, "click pag_game/btn21_temp", "frames 6");
 			}
 			string text = Run(With(cmds, "frames 150", "screen", "mark3", "click pag_result/btn31h_5", "frames 100",
 				"click pag_rule-c/btn31h_confirm", "frames 1400", "screen", "mark4", "click pag_pe-u/btn_close",

@@ -143,10 +143,14 @@ namespace Game.Tests
 			Assert.InRange(speeds.Min(), 75, 85);
 			// the traffic car in the middle lane: down to 0.3 of the top speed (each session a new player)
 			File.Delete(m_Prefs);
-			string npc = Run(onNpc);
+			string npc = Run(With(onNpc, "mark1", "frames 480", "screen", "mark2"));
 			Assert.Contains("StartShock", npc);
 			speeds = Regex.Matches(npc.Substring(npc.IndexOf("mark0")), " number_speed=([0-9]+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
 			Assert.InRange(speeds.Min(), 56, 70);
+			// once hit, it rises, falls back and drives on: not run into again on the next lap
+			string lap2 = Between(npc, "mark1", "mark2");
+			Assert.Equal("2/3", Shown(lap2, "number_round"));
+			Assert.DoesNotContain("StartShock", lap2);
 			// with stealth on, the user goes through it at a dash
 			File.Delete(m_Prefs);
 			string through = Run(stealth);
@@ -155,6 +159,17 @@ namespace Game.Tests
 			Assert.InRange(speeds.Min(), 187, 400);
 			Assert.True(speeds.Max() > 187);
 			Assert.Contains("<u_d_i_t>2</u_d_i_t>", File.ReadAllText(m_Prefs));
+			// on arena 2 (the free arenas open in the save) an AI car hits the user's car from its right:
+			// pushed to the left, it comes back and finishes the race
+			File.Delete(m_Prefs);
+			Run(ToHired);
+			File.WriteAllText(m_Prefs, File.ReadAllText(m_Prefs).Replace("<u_d_u_f>0</u_d_u_f>", "<u_d_u_f>1</u_d_u_f>"));
+			string pushed = Run("frames 90", "click pag_title/btn_touch", "frames 60", "click pag_main/btn31h_4", "click pag_quick/btn_arrow_right",
+				"click pag_quick/btn31h_next", "click pag_item/btn31h_next", "frames 100", "click pag_rule-s/btn31h_confirm", "frames 200",
+				"axis Horizontal 0.5", "frames 40", "axis Horizontal 0", "frames 1500", "screen");
+			Assert.Contains("LoadLevel(Game) arena: 2", pushed);
+			Assert.Contains("Mode: 1, Rank: ", pushed);
+			Assert.Contains("pag_result:", pushed);
 		}
 	}
 }

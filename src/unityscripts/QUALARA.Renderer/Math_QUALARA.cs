@@ -12,9 +12,10 @@ public class Math_QUALARA
         return p_val;
     }
 
-    // p_val moved towards 0 by p_step, never past 0.
+    // p_val moved towards 0 by the size of p_step (either sign), never past 0.
     public static float ToZero(float p_val, float p_step)
     {
+        p_step = System.Math.Abs(p_step);
         if(p_val > 0f)
             return p_val > p_step ? p_val - p_step : 0f;
         if(p_val < 0f)
