@@ -7,7 +7,7 @@ using UnityEngine;
 namespace Player
 {
 	// What the Game scene holds, built as the editor did before it saved the scene:
-	// the race cameras, the UI camera, the UI tree from the layout, and the scene's start class.
+	// the race cameras (the chase camera on Camera_Main), the UI camera, the UI tree from the layout, and the scene's start class.
 	public static class GameScene
 	{
 		public static void Register()
@@ -21,6 +21,7 @@ namespace Player
 			GameObject main = new GameObject("Camera_Main");
 			main.transform.parent = pivot;
 			main.AddComponent<Camera>();
+			main.AddComponent<Camera_Game_FENRATRA>();
 			GameObject sky = new GameObject("Camera_Sky");
 			sky.transform.parent = main.transform;
 			sky.AddComponent<Camera>();

@@ -80,6 +80,27 @@ namespace Game.Tests
 			}
 		}
 
+		// the same in this process (the engine stand-in reset first), so that the test can look at the scene afterwards
+		protected string RunHere(params string[] p_cmds)
+		{
+			UnityEngine.Host.Reset();
+			TextReader keep_in = Console.In;
+			TextWriter keep_out = Console.Out;
+			StringWriter out_text = new StringWriter();
+			Console.SetIn(new StringReader(string.Join("\n", p_cmds)));
+			Console.SetOut(out_text);
+			try
+			{
+				Player.Program.Main(new[] { "--prefs", m_Prefs });
+			}
+			finally
+			{
+				Console.SetIn(keep_in);
+				Console.SetOut(keep_out);
+			}
+			return out_text.ToString();
+		}
+
 		protected static string[] With(string[] p_a, params string[] p_b)
 		{
 			string[] ret = new string[p_a.Length + p_b.Length];

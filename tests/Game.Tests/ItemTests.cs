@@ -125,7 +125,8 @@ namespace Game.Tests
 			// five hits take the boss's energy: a win, rated, with a prize and the time as the best one
 			string won = Between(text, "mark2", "mark3");
 			Assert.Contains(" fbg21_win ", won);
-			Assert.Contains(" star_1 ", won);
+			// rated 2 by the hit rate (prize x6, no 10 diamonds): two stars shown
+			Assert.Contains(" star_1 star_2\n", won);
 			Assert.Equal("x6", Shown(won, "number_item"));
 			string best = Shown(won, "number_record");
 			Assert.Equal(Shown(won, "number_elapsed"), best);
@@ -168,6 +169,8 @@ namespace Game.Tests
 			Assert.Contains("ReRaiderMode,Forest", trial);
 			int magnet = int.Parse(Shown(trial, "number_coin"));
 			Assert.True(magnet > 2 * coins);
+			// rated by the coins grabbed: the trial's grab earns more stars than the first
+			Assert.InRange(Regex.Matches(result, " star_[123]").Count, 1, Regex.Matches(trial, " star_[123]").Count - 1);
 			// both grabs paid in gold; no free try left on map 1: the next costs diamonds
 			string back = Between(text, "mark4", "mark5");
 			Assert.Contains("number_diamond_1=10", back);

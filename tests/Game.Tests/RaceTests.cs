@@ -1,6 +1,7 @@
 using System.IO;
 using FENRATRA;
 using QUALARA;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -18,7 +19,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheQuickRaceLoadsTheStageAndCountsDownToTheRace()
 		{
-			string text = Run(With(ToRule, "screen", "mark1", "click pag_rule-s/btn31h_confirm", "frames 100", "screen", "mark2",
+			string text = RunHere(With(ToRule, "screen", "mark1", "click pag_rule-s/btn31h_confirm", "frames 100", "screen", "mark2",
 				"frames 100", "screen", "mark3"));
 			Assert.Contains("LoadLevel(Game)", text);
 			Assert.Contains("npc npc_1: 3", text);
@@ -32,6 +33,10 @@ namespace Game.Tests
 			Assert.NotEqual("000", Shown(race, "number_speed"));
 			Assert.True(Seconds(Shown(race, "number_time")) > 0);
 			Assert.DoesNotContain("Exception", text);
+			// the race camera follows the user's car, its distance behind it
+			Transform cam = GO_QUALARA.Find("/Cameras/CarCameraRig/Pivot/Camera_Main");
+			Assert.InRange((cam.position - CarMove_FENRATRA.User.transform.position).magnitude, Camera_Game_FENRATRA.Distance - 0.1f,
+				Camera_Game_FENRATRA.Distance + 0.1f);
 		}
 
 		[Fact]
@@ -120,8 +125,10 @@ namespace Game.Tests
 				"winwing", "resulstar", "useItem" })
 			{
 				Assert.NotNull(GO_QUALARA.Find("/Sound/SE/" + id));
+				Assert.NotNull(Resources.Load<AudioClip>(SE_FENRATRA.ResDir_SE + id));
 			}
-			foreach (string id in new[] { "uImenu", "game_Normal", "Freegame", "Shootgame" })
+			// and the tutorial's
+			foreach (string id in new[] { "uImenu", "game_Normal", "Freegame", "Shootgame", "piantou" })
 			{
 				Assert.NotNull(GO_QUALARA.Find("/Sound/BGM/" + id));
 			}
