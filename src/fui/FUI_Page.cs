@@ -15,7 +15,7 @@ namespace FUI
 	//     <btn>...</btn> <img>...</img> every other child is an element: its tag picks the FUI_Base class
 	//   </page>                         whose XnTag it is; nesting only through an element's <host>.
 	// Built by FUI_Mgr.Parse (Create), or found again by FUI_Mgr.Attach on an existing tree (Attach).
-	// The elements' meshes are built on the page's first show (CreateMesh, loadT2D).
+	// The elements stand at their places once created (CreateQuad); their meshes are built on the page's first show (CreateMesh, loadT2D).
 	public class FUI_Page : MonoBehaviour
 	{
 		public int Canvas_W;
@@ -153,6 +153,11 @@ namespace FUI
 			foreach (FUI_Base fb in P_Children())
 			{
 				fb.CreateQuad(fb.DefaultZ);
+			}
+			// each element stands at its layout place from now on, where its mesh puts it on the first show (Geometry_QUALARA.Generate)
+			foreach (FUI_Base fb in P_Elements())
+			{
+				fb.transform.localPosition = new Vector3(fb.CQ_Pos.x, -fb.CQ_Pos.y, fb.CQ_Pos.z);
 			}
 		}
 

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Text.RegularExpressions;
 
 namespace Game.Tests
@@ -80,25 +82,57 @@ namespace Game.Tests
 			}
 		}
 
-		// the same in this process (the engine stand-in reset first), so that the test can look at the scene afterwards
-		protected string RunHere(params string[] p_cmds)
+		// runs the session in this process, in a load context of its own (the game's statics start anew, as in a new
+		// process), then returns what p_look, a static method of the test's class, sees in the scene (of a type the tests share)
+		protected object RunHere(string p_look, params string[] p_cmds)
 		{
-			UnityEngine.Host.Reset();
-			TextReader keep_in = Console.In;
-			TextWriter keep_out = Console.Out;
-			StringWriter out_text = new StringWriter();
-			Console.SetIn(new StringReader(string.Join("\n", p_cmds)));
-			Console.SetOut(out_text);
+			FreshContext alc = new FreshContext();
 			try
 			{
-				Player.Program.Main(new[] { "--prefs", m_Prefs });
+				Assembly tests = alc.LoadFromAssemblyPath(GetType().Assembly.Location);
+				const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+				tests.GetType(typeof(HostSession).FullName).GetMethod(nameof(P_Session), flags).Invoke(null, new object[] { m_Prefs, p_cmds });
+				return tests.GetType(GetType().FullName).GetMethod(p_look, flags).Invoke(null, null);
+			}
+			finally
+			{
+				alc.Unload();
+			}
+		}
+
+		// the host's Main on these commands, what it prints dropped
+		private static void P_Session(string p_prefs, string[] p_cmds)
+		{
+			TextReader keep_in = Console.In;
+			TextWriter keep_out = Console.Out;
+			Console.SetIn(new StringReader(string.Join("\n", p_cmds)));
+			Console.SetOut(TextWriter.Null);
+			try
+			{
+				Player.Program.Main(new[] { "--prefs", p_prefs });
 			}
 			finally
 			{
 				Console.SetIn(keep_in);
 				Console.SetOut(keep_out);
 			}
-			return out_text.ToString();
+		}
+
+		// the game, the engine stand-in and the host loaded anew; the rest shared with the tests
+		private class FreshContext : AssemblyLoadContext
+		{
+			public FreshContext() : base(true)
+			{
+			}
+
+			protected override Assembly Load(AssemblyName p_name)
+			{
+				if ("host" != p_name.Name && "Assembly-CSharp" != p_name.Name && "UnityEngine" != p_name.Name)
+				{
+					return null;
+				}
+				return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, p_name.Name + ".dll"));
+			}
 		}
 
 		protected static string[] With(string[] p_a, params string[] p_b)

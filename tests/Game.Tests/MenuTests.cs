@@ -1,4 +1,7 @@
 using System.IO;
+using FENRATRA;
+using QUALARA;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -42,6 +45,18 @@ namespace Game.Tests
 			// the scripted hire took place before the story could be opened
 			Assert.True(text.IndexOf("EmployChara") < text.IndexOf("Arrow(story)"));
 			Assert.True(text.IndexOf("EmployChara") > 0);
+			// the first arrow, placed as the main page first opens, stands over the upgrade button that the step waits for
+			File.Delete(m_Prefs);
+			float[] arrow = (float[])RunHere(nameof(ArrowToUpgrade), "frames 90", "click pag_title/btn_touch");
+			Assert.InRange(arrow[0], -1f, 1f);
+			Assert.InRange(arrow[1], 0f, 150f);
+		}
+
+		// from the upgrade button's centre to the tutorial's arrow on the screen: x, y
+		static float[] ArrowToUpgrade()
+		{
+			Vector3 d = UICore.Cam_UI.WorldToScreenPoint(UI3D.Tutorial.Img.Arrow.TF.position) - Player.Program.Centre(UI3D.Main.Btn.Upgrade.TF);
+			return new[] { d.x, d.y };
 		}
 
 		[Fact]

@@ -19,8 +19,9 @@ namespace Game.Tests
 		[Fact]
 		public void TheQuickRaceLoadsTheStageAndCountsDownToTheRace()
 		{
-			string text = RunHere(With(ToRule, "screen", "mark1", "click pag_rule-s/btn31h_confirm", "frames 100", "screen", "mark2",
-				"frames 100", "screen", "mark3"));
+			string[] cmds = With(ToRule, "screen", "mark1", "click pag_rule-s/btn31h_confirm", "frames 100", "screen", "mark2",
+				"frames 100", "screen", "mark3");
+			string text = Run(cmds);
 			Assert.Contains("LoadLevel(Game)", text);
 			Assert.Contains("npc npc_1: 3", text);
 			// the user's car and the five AI cars of the sheet are on the grid, nothing moves before GO
@@ -34,9 +35,13 @@ namespace Game.Tests
 			Assert.True(Seconds(Shown(race, "number_time")) > 0);
 			Assert.DoesNotContain("Exception", text);
 			// the race camera follows the user's car, its distance behind it
-			Transform cam = GO_QUALARA.Find("/Cameras/CarCameraRig/Pivot/Camera_Main");
-			Assert.InRange((cam.position - CarMove_FENRATRA.User.transform.position).magnitude, Camera_Game_FENRATRA.Distance - 0.1f,
-				Camera_Game_FENRATRA.Distance + 0.1f);
+			File.Delete(m_Prefs);
+			Assert.InRange((float)RunHere(nameof(CameraToCar), cmds), Camera_Game_FENRATRA.Distance - 0.1f, Camera_Game_FENRATRA.Distance + 0.1f);
+		}
+
+		static float CameraToCar()
+		{
+			return (GO_QUALARA.Find("/Cameras/CarCameraRig/Pivot/Camera_Main").position - CarMove_FENRATRA.User.transform.position).magnitude;
 		}
 
 		[Fact]
