@@ -31,6 +31,7 @@ namespace Player
 					case "frames": UnityEngine.Host.Frames(int.Parse(w[1])); break;
 					case "click": Click(w[1]); break;
 					case "tap": Tap(P_Float(w[1]), P_Float(w[2])); break;
+					case "drag": Drag(P_Float(w[1]), P_Float(w[2]), P_Float(w[3]), P_Float(w[4])); break;
 					case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); UnityEngine.Host.Frame(); break;
 					case "axis": Input.SetAxis(w[1], P_Float(w[2])); break;
 					case "text": GUI.TypeText(line.Trim().Substring(4).Trim()); UnityEngine.Host.Frame(); break;
@@ -53,6 +54,18 @@ namespace Player
 			Input.SetMouse(p_x, p_y, true);
 			UnityEngine.Host.Frame();
 			Input.SetMouse(p_x, p_y, false);
+			UnityEngine.Host.Frames(30);
+		}
+
+		// touch down at the first point, moved to the second over 10 frames, released there, then as a tap
+		public static void Drag(float p_x1, float p_y1, float p_x2, float p_y2)
+		{
+			for (int i = 0; i <= 10; i++)
+			{
+				Input.SetMouse(p_x1 + (p_x2 - p_x1) * i / 10f, p_y1 + (p_y2 - p_y1) * i / 10f, true);
+				UnityEngine.Host.Frame();
+			}
+			Input.SetMouse(p_x2, p_y2, false);
 			UnityEngine.Host.Frames(30);
 		}
 

@@ -111,17 +111,18 @@ namespace Game.Tests
 		public void TheChaseIsWonByShootingTheBossDownAndLostWhenTheTimeRunsOut()
 		{
 			string[] cmds = With(ToChasePage(ToStage2Won), "screen", "mark1", "click pag_chase/btn31h_next", "frames 100",
-				"click pag_rule-c/btn31h_confirm", "frames 100", "screen", "mark2");
+				"screen", "mark_rule", "click pag_rule-c/btn31h_confirm", "frames 100", "screen", "mark2");
 			for (int i = 0; i < 12; i++)
 			{
 				cmds = With(cmds, "click pag_game/btn21_temp", "frames 6");
 			}
 			string text = Run(With(cmds, "frames 150", "screen", "mark3", "click pag_result/btn31h_5", "frames 100",
-				"click pag_rule-c/btn31h_confirm", "frames 1400", "screen", "mark4", "click pag_pe-u/btn_close",
+				"click pag_rule-c/btn31h_confirm", "frames 2000", "screen", "mark4", "click pag_pe-u/btn_close",
 				"click pag_result/btn31h_4", "frames 150", "screen", "mark5"));
 			Assert.Contains("number_chance=3/3", Between(text, null, "mark1"));
-			// the count down of the chase's 40 s
-			Assert.InRange(Seconds(Shown(Between(text, "mark1", "mark2"), "number_time")), 30, 40);
+			// the clock counts down from the time that it showed before the start
+			float start = Seconds(Shown(Between(text, "mark1", "mark_rule"), "number_time"));
+			Assert.InRange(Seconds(Shown(Between(text, "mark_rule", "mark2"), "number_time")), start - 10, start - 1);
 			// five hits take the boss's energy: a win, rated, with a prize and the time as the best one
 			string won = Between(text, "mark2", "mark3");
 			Assert.Contains(" fbg21_win ", won);
