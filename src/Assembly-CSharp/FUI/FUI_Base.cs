@@ -825,7 +825,7 @@ namespace FUI
                 }
                 mtrl = m_Area_Texture.Mtrl;
                 t2d = (Texture2D)mtrl.mainTexture;
-                rectuv = new Rect(0f, 0f, t2d.width, t2d.height);
+                rectuv = null == t2d ? new Rect(0f, 0f, 1f, 1f) : new Rect(0f, 0f, t2d.width, t2d.height);
                 XNT_Mtrl = MtrlType.Indiv;
             }
             else
