@@ -116,9 +116,16 @@ namespace Game.Tests
 			{
 				cmds = With(cmds, "click pag_game/btn21_temp", "frames 6");
 			}
-			string text = Run(With(cmds, "frames 150", "screen", "mark3", "click pag_result/btn31h_5", "frames 100",
+			// the last chance: the same shots from 10 s later
+			cmds = With(cmds, "frames 150", "screen", "mark3", "click pag_result/btn31h_5", "frames 100",
 				"click pag_rule-c/btn31h_confirm", "frames 2000", "screen", "mark4", "click pag_pe-u/btn_close",
-				"click pag_result/btn31h_4", "frames 150", "screen", "mark5"));
+				"click pag_result/btn31h_4", "frames 150", "screen", "mark5", "click pag_chase/btn31h_next", "frames 100",
+				"click pag_rule-c/btn31h_confirm", "frames 400");
+			for (int i = 0; i < 12; i++)
+			{
+				cmds = With(cmds, "click pag_game/btn21_temp", "frames 6");
+			}
+			string text = Run(With(cmds, "frames 150", "screen", "mark6"));
 			Assert.Contains("number_chance=3/3", Between(text, null, "mark1"));
 			// the clock counts down from the time that it showed before the start
 			float start = Seconds(Shown(Between(text, "mark1", "mark_rule"), "number_time"));
@@ -138,6 +145,11 @@ namespace Game.Tests
 			string back = Between(text, "mark4", "mark5");
 			Assert.Contains("number_chance=1/3", back);
 			Assert.Equal(best, Shown(back, "number_record"));
+			// a slower win keeps the best time
+			string slower = Between(text, "mark5", "mark6");
+			Assert.Contains(" fbg21_win ", slower);
+			Assert.True(Seconds(Shown(slower, "number_elapsed")) > Seconds(best));
+			Assert.Equal(best, Shown(slower, "number_record"));
 		}
 
 		[Fact]

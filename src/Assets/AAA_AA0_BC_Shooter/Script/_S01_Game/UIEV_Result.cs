@@ -1060,11 +1060,11 @@ namespace FENRATRA
                                 Debug.Log(UIEV_Chase.GetFirstCompletePushSuper);
                                 if (UIEV_Chase.GetFirstCompletePushSuper != UIEV_Chase.PushSuperStep.TryUse && UIEV_Chase.GetFirstCompletePushSuper != UIEV_Chase.PushSuperStep.PushGiftSuper)
                                 {
-                                    if (elapsedRd < Shoot_FENRATRA.mOneBestTime)
+                                    if (elapsedRd < Shoot_FENRATRA.mOneBestTime || Shoot_FENRATRA.mOneBestTime == 0)
                                     {
                                         breakBestRecord = true;
+                                        Shoot_FENRATRA.mOneBestTime = elapsedRd;
                                     }
-                                    Shoot_FENRATRA.mOneBestTime = elapsedRd;
                                 }
 
                                 break;
@@ -1074,11 +1074,11 @@ namespace FENRATRA
                                 useTime = Shoot_FENRATRA.useTimelevel02_bear;
                                 if (UIEV_Chase.GetFirstCompletePushSuper != UIEV_Chase.PushSuperStep.TryUse && UIEV_Chase.GetFirstCompletePushSuper != UIEV_Chase.PushSuperStep.PushGiftSuper)
                                 {
-                                    if (elapsedRd < Shoot_FENRATRA.mBearBestTime)
+                                    if (elapsedRd < Shoot_FENRATRA.mBearBestTime || Shoot_FENRATRA.mBearBestTime == 0)
                                     {
                                         breakBestRecord = true;
+                                        Shoot_FENRATRA.mBearBestTime = elapsedRd;
                                     }
-                                    Shoot_FENRATRA.mBearBestTime = elapsedRd;
                                 }
                                 break;
                             case Shoot_FENRATRA.PlayType.ApeDoctor:
@@ -1087,11 +1087,11 @@ namespace FENRATRA
                                 useTime = Shoot_FENRATRA.useTimelevel02_ape;
                                 if (UIEV_Chase.GetFirstCompletePushSuper != UIEV_Chase.PushSuperStep.TryUse && UIEV_Chase.GetFirstCompletePushSuper != UIEV_Chase.PushSuperStep.PushGiftSuper)
                                 {
-                                    if (elapsedRd < Shoot_FENRATRA.mApeBestTime)
+                                    if (elapsedRd < Shoot_FENRATRA.mApeBestTime || Shoot_FENRATRA.mApeBestTime == 0)
                                     {
                                         breakBestRecord = true;
+                                        Shoot_FENRATRA.mApeBestTime = elapsedRd;
                                     }
-                                    Shoot_FENRATRA.mApeBestTime = elapsedRd;
                                 }
                                 break;
                         }
