@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.AudioSource (Unity 4): no sound is played, but isPlaying follows Play, Pause and
-// Stop, and ends after the clip's length (on Time.realtimeSinceStartup) unless it loops.
+// Stand-in for UnityEngine.AudioSource (Unity 4): no sound is played, but isPlaying follows Play, Pause,
+// UnPause and Stop, and ends after the clip's length (on Time.realtimeSinceStartup) unless it loops.
 using System;
 
 namespace UnityEngine
@@ -102,6 +102,15 @@ namespace UnityEngine
 				m_Paused = true;
 			}
 			m_Playing = false;
+		}
+
+		// On from where Pause left it; a source not paused stays as it is.
+		public void UnPause()
+		{
+			if (m_Paused)
+			{
+				Play();
+			}
 		}
 
 		public void Stop()

@@ -273,7 +273,8 @@ namespace FENRATRA
             {
                 Destroy(gameObject);
             }
-            if (QUALARA.GO_QUALARA.Find(bMGSourceName).GetComponent<AudioSource>() == null)
+            bMGSource = QUALARA.GO_QUALARA.Find(bMGSourceName).GetComponent<AudioSource>();
+            if (bMGSource == null)
             {
                 bMGSource = QUALARA.GO_QUALARA.Find(bMGSourceName).gameObject.AddComponent<AudioSource>();
             }
@@ -525,7 +526,7 @@ namespace FENRATRA
             }
 
             SE_FENRATRA _se = m_Dict_SE[chara];
-            _se.Play(mDictAS[charaBlackCat], true);
+            _se.Play(mDictAS[charaBlackCat], isLoop);
         }
 
         public static void PlayPrizeBlackCat()
@@ -669,7 +670,7 @@ namespace FENRATRA
             {
                 if (AS != null)
                 {
-                    AS.Pause();
+                    AS.UnPause();
                 }
                 else
                 {
