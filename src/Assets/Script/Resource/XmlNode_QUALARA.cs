@@ -31,6 +31,7 @@ namespace QUALARA
             Dictionary<string, string> dict = new Dictionary<string, string>();
             if (m_Coll.Count == 0) { return dict; }
             se = m_Coll[0];
+            if (se.Attributes == null) { return dict; }
             foreach(DictionaryEntry de in se.Attributes) {
                 dict.Add(de.Key.ToString(), de.Value.ToString());
             }
@@ -68,7 +69,7 @@ namespace QUALARA
         {
             string str = attr(p_name);
             float ret;
-            if (!float.TryParse(str, out ret)) {
+            if (!float.TryParse(str, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out ret)) {
                 ret = 0f;
             }
             return ret;
