@@ -411,7 +411,6 @@ namespace TORLENEX
         public override CalcDim calcDimension(CalcDim p_cd)
         {
             P_calcDim_WH(p_cd, 0f, m_Attr_Width, m_Attr_Height);
-            m_Rect.Offset(p_cd.X, p_cd.Y);
             return base.calcDimension(p_cd);
         }
         #endregion
