@@ -160,7 +160,7 @@ namespace Game.Tests
 				"tap 960 540", "frames 100", "click pag_rule-t/btn31h_confirm", "frames 1200")), "click pag_topbar/btn_exit",
 				"frames 30", "click pag_main/btn31h_2", "frames 30");
 			string text = Run(With(toDeposer, "screen", "mark1", "click pag_deposer/dlg33_btn1", "frames 100", "click pag_rule-d/btn31h_confirm",
-				"frames 600", "screen", "mark2", "frames 1700", "screen", "mark3", "tap 960 540", "frames 100", "click pag_rule-d/btn31h_confirm",
+				"frames 600", "screen", "mark2", "frames 1500", "screen", "mark_end", "frames 200", "screen", "mark3", "tap 960 540", "frames 100", "click pag_rule-d/btn31h_confirm",
 				"frames 2300", "screen", "mark4", "click pag_pe-u/btn_close", "click pag_result/btn31h_4", "frames 150", "screen", "mark5"));
 			// stage 3 of chapter 1 opened the raiders today: maps 1 and 2 now, two free tries each; 3 to 5 on the days after
 			string page = Between(text, null, "mark1");
@@ -171,11 +171,12 @@ namespace Game.Tests
 			string race = Between(text, "mark1", "mark2");
 			Assert.InRange(Seconds(Shown(race, "number_time")), 40, 60);
 			Assert.True(int.Parse(Shown(race, "number_gold")) > 0);
-			// the time out is the end, and a win
-			string result = Between(text, "mark2", "mark3");
+			// the time out is the end, and a win that pays the gold counted in the race
+			string result = Between(text, "mark_end", "mark3");
 			Assert.Contains(" fbg21_win ", result);
 			int coins = int.Parse(Shown(result, "number_coin"));
 			Assert.True(coins > 0);
+			Assert.Equal(Shown(Between(text, "mark2", "mark_end"), "number_gold"), coins.ToString());
 			// on the first day a touch tries the super black cat on the same map (the second free try):
 			// faster, and its coin magnet pulls the coins in
 			string trial = Between(text, "mark3", "mark4");

@@ -672,7 +672,7 @@ namespace FENRATRA
             }
             if (Game_FENRATRA.GameMode == Game_FENRATRA.PlayMode.Raiders && !CarMove_FENRATRA.User.isOver)
             {
-                Raiders_FENRATRA.talkCoinsNums += (int)(GameCfg_FENRATRA.Bonus.Coin.Value * GameCfg_FENRATRA.Bonus.Coin.Value);
+                Raiders_FENRATRA.talkCoinsNums += (int)GameCfg_FENRATRA.Bonus.Coin.Value;
             }
             if (Bonus_Coin_FENRATRA.CanSoundEnable())
             {
