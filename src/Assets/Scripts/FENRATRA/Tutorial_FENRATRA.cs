@@ -888,7 +888,7 @@ namespace FENRATRA
 			switch(p_ts.Value)
 			{
     			case "pause":
-    				UI3D.Game.Btn.Pause.Hide();
+    				UI3D.Game.Btn.Pause.Show();
     				break;
     		}
 			
