@@ -16,10 +16,12 @@ namespace FENRATRA{
 			{
 				UI3D.ChaseBonus.dispAllChilren(false);
 				ShowBreakRecord();
+				Input_QUALARA.registerTouch_Began_HighPriority( E_BeganBreakRecord );
 			}
 			else
 			{
 				ShowReward();
+				Input_QUALARA.registerTouch_Began_HighPriority( E_BeganReward );
 			}
 			UI3D.ChaseBonus.Num.Extra.Show();
 			UI3D.ChaseBonus.Num.Extra.setValue("20");
