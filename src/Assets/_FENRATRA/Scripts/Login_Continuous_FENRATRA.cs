@@ -57,7 +57,7 @@ namespace FENRATRA {
 				Player_FENRATRA.me.Data.ContinuousLoginTimes++;
 			}
 			// break continuous sign
-			else if (day > Player_FENRATRA.me.Data.ContinuousLoginDay + 1) {
+			else if (day > Player_FENRATRA.me.Data.ContinuousLoginDay + 1 || day < Player_FENRATRA.me.Data.ContinuousLoginDay) {
 				Debug_FENRATRA.Log("break continuous sign: " + Player_FENRATRA.me.Data.ContinuousLoginDay + " < " + day);
 				Player_FENRATRA.me.Data.ContinuousLoginDay = day;
 				Player_FENRATRA.me.Data.ContinuousLoginTimes = 1;
