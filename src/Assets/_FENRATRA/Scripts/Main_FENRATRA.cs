@@ -159,6 +159,7 @@ namespace FENRATRA {
 				switch (m_Step) {
 				// 其中的中間處理在GRT_UI_FENRATRA.Framemove(), 因此必需忽略所有阻截狀態.
 				case MainStep.GRT_Main_Begin:
+				case MainStep.GRT_Main_2:
 				case MainStep.GRT_Main_Delay:
 				case MainStep.GRT_Main_End:
 				case MainStep.GRT_Arena:
