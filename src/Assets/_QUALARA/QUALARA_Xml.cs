@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace QUALARA 
 {
@@ -39,21 +40,21 @@ namespace QUALARA
 		public static float parseText_Float(iXmlNode_QUALARA p_xn)
 		{
 			float _val;
-			float.TryParse(p_xn.text(), out _val);
+			float.TryParse(p_xn.text(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _val);
 			return _val;
 		}
 		
 		public static float validateParseText_Float(iXmlNode_QUALARA p_xn, out bool p_valid)
 		{
 			float _val;
-			float.TryParse(P_getText(p_xn, out p_valid), out _val);
+			float.TryParse(P_getText(p_xn, out p_valid), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _val);
 			return _val;
 		}
 		
 		public static float validateParseAttr_Float(iXmlNode_QUALARA p_xn, string p_name, out bool p_valid)
 		{
 			float _val;
-			float.TryParse(P_getAttr(p_xn, p_name, out p_valid), out _val);
+			float.TryParse(P_getAttr(p_xn, p_name, out p_valid), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _val);
 			return _val;
 		}
 	}
