@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Security;
 using System.Text;
 using UnityEngine;
 
@@ -98,7 +99,7 @@ namespace QUALARA
 				_sb.Append(" ");
 				_sb.Append(m_List_Attr_Key[i]);
 				_sb.Append("=\"");
-				_sb.Append(m_List_Attr_Val[i]);
+				_sb.Append(SecurityElement.Escape(m_List_Attr_Val[i]));
 				_sb.Append("\"");
 			}
 			
@@ -110,7 +111,7 @@ namespace QUALARA
 			}
 			else { _sb.Append(">"); }
 					
-			_sb.Append(m_Text);
+			_sb.Append(SecurityElement.Escape(m_Text));
 			
 			if (m_List_Child.Count > 0)
 			{
