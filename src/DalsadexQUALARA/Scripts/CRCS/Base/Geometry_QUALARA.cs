@@ -183,7 +183,7 @@ namespace QUALARA
 			{
 				dims[i] = Mathf.Abs(p_aa_uv[0][i].W);
 			}
-			float ratio1 = (float)dims[0] / (float)dims[1];
+			float ratio1 = (float)dims[1] / (float)dims[0];
 			int length0 = (int)(w / (ratio1 + 1.0f));
 			dims[0] = length0;
 			dims[1] = w - length0;
