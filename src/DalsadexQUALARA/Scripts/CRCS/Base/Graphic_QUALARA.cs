@@ -74,8 +74,10 @@ namespace QUALARA
 			}
 			else
 			{
-				rectPixel = new Rect_QUALARA(0f, tex2d.height - p_rect.Top - p_rect.height, p_rect.width, p_rect.height);
+				rectPixel = new Rect_QUALARA(p_rect.X, tex2d.height - p_rect.Top - p_rect.height, p_rect.width, p_rect.height);
 			}
+			p_w = rectPixel.W;
+			p_h = rectPixel.H;
 			Color [] ary = tex2d.GetPixels(rectPixel.X, rectPixel.Y, rectPixel.W, rectPixel.H);
 			if(p_inv)
 			{
