@@ -40,6 +40,8 @@ namespace Game.Tests
 			string save = File.ReadAllText(m_Prefs);
 			Assert.Contains("<u_d_uls_1>0,0,0,0</u_d_uls_1>", save);
 			Assert.DoesNotContain("r_s_10_", save);
+			// and counts no win
+			Assert.Contains("<u_d_w>0</u_d_w>", save);
 		}
 
 		[Fact]

@@ -840,7 +840,8 @@ namespace FENRATRA
                 //timer
                 UIEV_Result.calcResult(Game_FENRATRA.isWin);
                 //v2.2
-                P_Counter_Win();
+                if (Game_FENRATRA.isWin)
+                    P_Counter_Win();
             }
         }
         /// <summary>
