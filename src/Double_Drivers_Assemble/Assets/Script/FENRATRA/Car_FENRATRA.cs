@@ -120,7 +120,7 @@ namespace FENRATRA
 			{
 				if (null != m_List_AB[i])
 				{
-					m_List_AB[i].Unload(true);
+					m_List_AB[i].Unload(false);
 				}
 			}
 			m_List_AB.Clear();
