@@ -439,7 +439,7 @@ public class UICore
 			else{ Debug.LogWarning( GOPrefix + ID + " not found." ); }
 
 			// 首次Show才載入
-			if( value && !m_T2DLoaded )
+			if( value && !m_T2DLoaded && null != v_page )
 			{
 				v_page.CreateMesh();
 				v_page.loadT2D(
@@ -959,7 +959,7 @@ public class Switch : Clickable
 		set
 		{
 			Vector3 v_pos = ThumbBar.TF.localPosition;
-			m_ToRight = value;
+			m_ToRight = !value;
 			v_pos.x = m_ToRight ? X_Max : X_Min;
 			ThumbBar.TF.localPosition = v_pos;
 			P_Update_Font();
