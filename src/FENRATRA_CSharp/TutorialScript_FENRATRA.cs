@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using QUALARA;
 
 namespace FENRATRA
@@ -90,8 +91,8 @@ namespace FENRATRA
 		{
 			string val = p_xn.text();
 			switch (p_name) {
-			case "distance": float.TryParse(val, out Config.Arrow.Distance); break;
-			case "speed": float.TryParse(val, out Config.Arrow.Speed); break;
+			case "distance": float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out Config.Arrow.Distance); break;
+			case "speed": float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out Config.Arrow.Speed); break;
 			}
 			return true;
 		}
@@ -110,9 +111,9 @@ namespace FENRATRA
 		{
 			string val = p_xn.text();
 			switch (p_name) {
-			case "max": float.TryParse(val, out Config.Mask.Max); break;
-			case "speed_hide": float.TryParse(val, out Config.Mask.Speed_Hide); break;
-			case "speed_show": float.TryParse(val, out Config.Mask.Speed_Show); break;
+			case "max": float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out Config.Mask.Max); break;
+			case "speed_hide": float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out Config.Mask.Speed_Hide); break;
+			case "speed_show": float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out Config.Mask.Speed_Show); break;
 			}
 			return true;
 		}
