@@ -569,7 +569,7 @@ namespace FUI
 		{
 			string	defaultVal = "default";
 
-			if( null != m_Dict_Color && m_Dict_Color.ContainsKey(p_val) )
+			if( null != m_Dict_Color && null != p_val && m_Dict_Color.ContainsKey(p_val) )
 				return m_Dict_Color[p_val];
 			else if( null != m_Dict_Color && m_Dict_Color.ContainsKey(defaultVal) )
 				return m_Dict_Color[defaultVal];
