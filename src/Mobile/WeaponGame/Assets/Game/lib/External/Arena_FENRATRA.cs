@@ -179,9 +179,9 @@ namespace FENRATRA
         //////////////////////////////////////////////////////////////////////////////////////////
         /// private interface
         //////////////////////////////////////////////////////////////////////////////////////////
-        private const string Prefix_Border = "border_";
-        private const string Prefix_Point = "point_";
-        private const string Prefix_Range = "range_";
+        private const string Prefix_Border = "border";
+        private const string Prefix_Point = "point";
+        private const string Prefix_Range = "range";
         private const string Prefix_Water = "water";
 
         private const string Pattern_Start = "start";
@@ -866,7 +866,7 @@ namespace FENRATRA
                     break;
                 case Prefix_Point:
                     P_Hide(p_tf);
-                    P_Proc_Point(p_tf, _name.Substring(_first.Length));
+                    P_Proc_Point(p_tf, _name.Substring(_first.Length + 1));
                     break;
                 case Prefix_Range:
                     P_Init_Range(p_tf);
