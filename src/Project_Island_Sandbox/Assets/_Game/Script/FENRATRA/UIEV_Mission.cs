@@ -751,6 +751,7 @@ namespace FENRATRA
             }
             // 1st is daily limit
             m_Ary_RecNo[0] = Value_FENRATRA.Mission.Ary_Data.Length - 1;
+            Player_FENRATRA.me.Data.IA_MissionRefreshData.Set(0, m_Ary_RecNo[0]);
             i = 1;
             while (i < m_Ary_RecNo.Length)
             {
