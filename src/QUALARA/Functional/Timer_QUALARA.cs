@@ -92,6 +92,8 @@ public class Timer_QUALARA : MonoBehaviour{
     }
 
     public static void Term(){
+        if(null != Instance)
+            Destroy(Instance.gameObject);
         Instance = null;
         m_Dict_Timer.Clear();
         m_List_Timer.Clear();
