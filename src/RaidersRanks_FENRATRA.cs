@@ -486,12 +486,22 @@ namespace FENRATRA
         public static int GetLeftDays(string p_mapKey)
         {
             int days = 0;
-            days = GetNeedDays(p_mapKey) - (System.DateTime.Now.Date - System.DateTime.Parse(mRaidersOpenTIme)).Days;
+            days = GetNeedDays(p_mapKey) - (System.DateTime.Now.Date - GetDate(mRaidersOpenTIme)).Days;
             if (days < 0)
             {
                 return 0;
             }
             return days;
+        }
+
+        public static DateTime GetDate(string p_date)
+        {
+            DateTime date;
+            if (DateTime.TryParse(p_date, out date) || DateTime.TryParse(p_date, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
+            {
+                return date;
+            }
+            return DateTime.Now.Date;
         }
 
         private static bool LoadMapEnable(string p_mapKey)
@@ -500,7 +510,7 @@ namespace FENRATRA
             {
                 return false;
             }
-            if ((System.DateTime.Now.Date - System.DateTime.Parse(mRaidersOpenTIme)).Days >= GetNeedDays(p_mapKey))
+            if ((System.DateTime.Now.Date - GetDate(mRaidersOpenTIme)).Days >= GetNeedDays(p_mapKey))
             {
                 return true;
             }
@@ -518,20 +528,20 @@ namespace FENRATRA
             {
                 case 0:
                     key = ChinaTownKey;
-                    currentTime = System.DateTime.Parse(mRaidersOpenTIme).AddDays(1);
+                    currentTime = GetDate(mRaidersOpenTIme).AddDays(1);
                     break;
                 case 1:
                     key = WestTownKey;
-                    currentTime = System.DateTime.Parse(mRaidersOpenTIme).AddDays(2);
+                    currentTime = GetDate(mRaidersOpenTIme).AddDays(2);
                     break;
                 case 2:
                     key = EmeraldStarKey;
-                    currentTime = System.DateTime.Parse(mRaidersOpenTIme).AddDays(3);
+                    currentTime = GetDate(mRaidersOpenTIme).AddDays(3);
                     break;
             }
             System.TimeSpan addTimeSpan =
                  currentTime - System.DateTime.Now;
-            if ((System.DateTime.Now.Date - System.DateTime.Parse(mRaidersOpenTIme)).Days >= GetNeedDays(key))
+            if ((System.DateTime.Now.Date - GetDate(mRaidersOpenTIme)).Days >= GetNeedDays(key))
             {
                 return mapLeftHMS;
             }
