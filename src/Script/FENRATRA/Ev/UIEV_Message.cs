@@ -47,10 +47,10 @@ namespace FENRATRA
       GO_QUALARA.Destroy(m_T2D_DescEx);
       m_T2D_DescEx = null;
 
-      P_Data( E_First() );
+      P_Data( E_First != null ? E_First() : null );
       E_Remove();
 
-      if(E_First() == null)//没剩下东西，终结，不管还有几个message
+      if(E_First == null || E_First() == null)//没剩下东西，终结，不管还有几个message
       {
         UI3D.Message.Hide();
         QUALARA.Input_QUALARA.unregisterTouch_Began(P_Touch);
