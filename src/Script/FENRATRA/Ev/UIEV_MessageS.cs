@@ -47,9 +47,9 @@ namespace FENRATRA
       GO_QUALARA.Destroy(m_T2D_Desc);
       m_T2D_Desc = null;
 
-      E_Remove();
+      if(E_Remove != null) E_Remove();
 
-      if(E_First() == null)//没剩下东西，终结，不管还有几个message
+      if(E_First == null || E_First() == null)//没剩下东西，终结，不管还有几个message
       {
         UI3D.MessageS.Hide();
         QUALARA.Input_QUALARA.unregisterTouch_Began(P_Touch);
