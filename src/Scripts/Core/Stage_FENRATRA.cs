@@ -580,7 +580,7 @@ namespace FENRATRA
 
         public static bool isValidChapter(int p_val)
         {
-            int num = SelectedChapter * 10;
+            int num = p_val * 10;
 
             if (Value_FENRATRA.Story.Dict_Data.ContainsKey(num))
                 return true;
