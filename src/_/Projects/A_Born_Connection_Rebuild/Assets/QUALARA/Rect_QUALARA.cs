@@ -147,12 +147,12 @@ public class Rect_QUALARA
             y2 = Mathf.Min(m_Rect.yMax, p_rect.yMax);
         }
 
-        if (x1 >= x2)
+        if (x1 >= x2 || x1 > p_rect.xMin || x2 < p_rect.xMax)
         {
             return false;
         }
 
-        if (y1 >= y2)
+        if (y1 >= y2 || y1 > p_rect.yMin || y2 < p_rect.yMax)
         {
             return false;
         }
