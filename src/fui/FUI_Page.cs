@@ -55,7 +55,15 @@ namespace FUI
 				page.Canvas_W = canvas[0];
 				page.Canvas_H = canvas[1];
 			}
-			int.TryParse(p_xn.children("queue").text(), out page.Queue);
+			else
+			{
+				page.Canvas_W = 1920;
+				page.Canvas_H = 1080;
+			}
+			if (!int.TryParse(p_xn.children("queue").text(), out page.Queue))
+			{
+				page.Queue = 1;
+			}
 
 			List<FUI_Base> list = new List<FUI_Base>();
 			iXmlNode_QUALARA childs = p_xn.children();
