@@ -214,7 +214,7 @@ namespace FENRATRA {
 			if(!Shoot_FENRATRA.canShoot || ShootEndCameras.DonControlGame)
 				return false;
 			
-			if(null == P_launchMissile_Shoot()){
+			if(superMissileEnable && CarCollision_FENRATRA.Get_Type == CarCollision_FENRATRA.MagnetType.SuperBlackCat && !GetShootMissileEnable){
 				return false;
 			}
 			if(!Tutorial_FENRATRA.isTutorial){
