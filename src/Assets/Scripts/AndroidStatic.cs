@@ -776,7 +776,7 @@ public class AndroidStatic{
         int d = 0;
         if (Perfs_FENRATRA.GetString(PlayGameFirstDay) != string.Empty)
         {
-            TimeSpan t = DateTime.Now.Date - DateTime.Parse(Perfs_FENRATRA.GetString(PlayGameFirstDay));
+            TimeSpan t = DateTime.Now.Date - Raiders_FENRATRA.GetDate(Perfs_FENRATRA.GetString(PlayGameFirstDay));
             d = t.Days + 1;
         }
 

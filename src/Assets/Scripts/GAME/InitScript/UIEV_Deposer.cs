@@ -114,7 +114,7 @@ namespace FENRATRA{
 		public static bool  CheckPlayGameSecondDay()
 		{
 						bool flag = false;
-						System.DateTime playGameFirstDay = System.DateTime.Parse (GetPlayGameFirstDate);
+						System.DateTime playGameFirstDay = Raiders_FENRATRA.GetDate(GetPlayGameFirstDate);
 						System.TimeSpan span = System.DateTime.Now.Date - playGameFirstDay;
 						if (span.Days >= 1) 
 						{
@@ -126,7 +126,7 @@ namespace FENRATRA{
 		public static bool CheckPlayGameDay(int currentDay)
 		{
 						bool flag = false;
-						System.DateTime playGameFirstDay = System.DateTime.Parse (GetPlayGameFirstDate);
+						System.DateTime playGameFirstDay = Raiders_FENRATRA.GetDate(GetPlayGameFirstDate);
 						System.TimeSpan span = System.DateTime.Now.Date - playGameFirstDay;
 						if (span.Days == (currentDay - 1)) {
 								flag = true;
