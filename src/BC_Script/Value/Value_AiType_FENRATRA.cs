@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -44,9 +45,9 @@ namespace FENRATRA
 			//--------
 			p_val.ID = p_aa[ary_i];
 			ary_i++;
-			float.TryParse(p_aa[ary_i], out p_val.Top); ary_i++;
-			float.TryParse(p_aa[ary_i], out p_val.Acceler); ary_i++;
-			float.TryParse(p_aa[ary_i], out p_val.Boost); ary_i++;
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.Top); ary_i++;
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.Acceler); ary_i++;
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.Boost); ary_i++;
 		}
 
 		//================================================================

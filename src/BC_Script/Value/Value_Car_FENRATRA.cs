@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -133,7 +134,7 @@ namespace FENRATRA
 			int.TryParse(p_aa[ary_i], out level.Boost); ary_i++;
 			int.TryParse(p_aa[ary_i], out level.Boost_Point); ary_i++;
 			int.TryParse(p_aa[ary_i], out level.Boost_Price); ary_i++;
-			float.TryParse(p_aa[ary_i], out level.Skill_Add); ary_i++;
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out level.Skill_Add); ary_i++;
 			int.TryParse(p_aa[ary_i], out level.Skill_Price); ary_i++;
 			int.TryParse(p_aa[ary_i], out level.Gold_Percent); ary_i++;
 			int.TryParse(p_aa[ary_i], out level.Gold_Price); ary_i++;

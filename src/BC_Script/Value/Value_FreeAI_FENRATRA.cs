@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -78,7 +79,7 @@ namespace FENRATRA
 					ary_i++;
 					data.AiType = p_aa[ary_i];
 					ary_i++;
-					float.TryParse(p_aa[ary_i], out data.BackAcceler);
+					float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out data.BackAcceler);
 					ary_i++;
 				}
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -98,15 +99,15 @@ namespace FENRATRA
 			int.TryParse(p_aa[ary_i], out p_val.Recommand);
 			ary_i++;
 			//-------
-			float.TryParse(p_aa[ary_i], out p_val.AtkRatio_1);
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.AtkRatio_1);
 			ary_i++;
-			float.TryParse(p_aa[ary_i], out p_val.AtkRatio_2);
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.AtkRatio_2);
 			ary_i++;
-			float.TryParse(p_aa[ary_i], out p_val.AtkRatio_3);
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.AtkRatio_3);
 			ary_i++;
-			float.TryParse(p_aa[ary_i], out p_val.AtkRatio_4);
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.AtkRatio_4);
 			ary_i++;
-			float.TryParse(p_aa[ary_i], out p_val.AtkRatio_5);
+			float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out p_val.AtkRatio_5);
 			ary_i++;
 			//--
 			p_val.Ary_AtkRatio = new float[6];

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -53,7 +54,7 @@ namespace FENRATRA
 					ary_i++;
 					data.AiType = p_aa[ary_i];
 					ary_i++;
-					float.TryParse(p_aa[ary_i], out data.BackAcceler);
+					float.TryParse(p_aa[ary_i], NumberStyles.Float, CultureInfo.InvariantCulture, out data.BackAcceler);
 					ary_i++;
 				}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using QUALARA;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -78,7 +79,7 @@ namespace FENRATRA
 		public static float parseAttr(iXmlNode_QUALARA p_xn, string p_name)
 		{
 			float val;
-			float.TryParse(p_xn.attr(p_name), out val);
+			float.TryParse(p_xn.attr(p_name), NumberStyles.Float, CultureInfo.InvariantCulture, out val);
 			return val;
 		}
 

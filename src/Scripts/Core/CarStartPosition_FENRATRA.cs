@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using QUALARA;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -28,8 +29,8 @@ namespace FENRATRA
 				iXmlNode_QUALARA xn = p_xn.eq(i);
 				string name = xn.attr("name");
 				CarStartPosition_FENRATRA csp = GO_QUALARA.New(name, parent).gameObject.AddComponent<CarStartPosition_FENRATRA>();
-				float.TryParse(xn.attr("h"), out csp.Config.Horizontal);
-				float.TryParse(xn.attr("v"), out csp.Config.Vertical);
+				float.TryParse(xn.attr("h"), NumberStyles.Float, CultureInfo.InvariantCulture, out csp.Config.Horizontal);
+				float.TryParse(xn.attr("v"), NumberStyles.Float, CultureInfo.InvariantCulture, out csp.Config.Vertical);
 				p_dict[name] = csp;
 			}
 		}

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 using QUALARA;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -42,8 +43,8 @@ namespace FENRATRA
 			{
 				iXmlNode_QUALARA c = xn.eq(i);
 				NpcData nd = new NpcData();
-				float.TryParse(c.attr("lane"), out nd.Lane);
-				float.TryParse(c.attr("lr"), out nd.LR);
+				float.TryParse(c.attr("lane"), NumberStyles.Float, CultureInfo.InvariantCulture, out nd.Lane);
+				float.TryParse(c.attr("lr"), NumberStyles.Float, CultureInfo.InvariantCulture, out nd.LR);
 				int.TryParse(c.attr("model"), out nd.Model);
 				list.Add(nd);
 			}

@@ -4,6 +4,7 @@ using System.Text;
 using System.Collections.Generic;
 using QUALARA;
 using Sys;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -389,12 +390,12 @@ namespace FENRATRA
 
 			xn_cali = p_xn.children( "offset" );
 			text = xn_cali.text();
-			float.TryParse( text, out val );
+			float.TryParse( text, NumberStyles.Float, CultureInfo.InvariantCulture, out val );
 			ce.Vertical = val;
 
             xn_cali = p_xn.children("speed");
             text = xn_cali.text();
-            float.TryParse(text, out val);
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             ce.Speed = val;
 
             ce.Apply();
@@ -413,7 +414,7 @@ namespace FENRATRA
 
 			xn_cali = p_xn.children( "offset" );
 			text = xn_cali.text();
-			float.TryParse( text, out val );
+			float.TryParse( text, NumberStyles.Float, CultureInfo.InvariantCulture, out val );
 			cx.Vertical = val;
 
 			cx.Apply();
@@ -528,12 +529,12 @@ namespace FENRATRA
 
 				xn = cur.children( "distance" );
 				text = xn.text();
-				float.TryParse( text, out val );
+				float.TryParse( text, NumberStyles.Float, CultureInfo.InvariantCulture, out val );
 				m_CameraDistance = val;
 
 				xn = cur.children( "angle_x" );
 				text = xn.text();
-				float.TryParse( text, out val );
+				float.TryParse( text, NumberStyles.Float, CultureInfo.InvariantCulture, out val );
 				m_CameraAngleX = val;
 
 				Log_FENRATRA.Log( "load camera distance: " + m_CameraDistance + ", angle-x: " + m_CameraAngleX );

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using QUALARA;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -240,14 +241,14 @@ namespace FENRATRA
 		private static bool P_Load_Lottery_Halo(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "speed": float.TryParse(value, out Lottery.Halo.Speed); break;
+				case "speed": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out Lottery.Halo.Speed); break;
 			}
 			return true;
 		}
 		private static bool P_Load_Lottery_Icon(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "scale": float.TryParse(value, out Lottery.Icon.Scale); break;
+				case "scale": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out Lottery.Icon.Scale); break;
 			}
 			return true;
 		}
@@ -257,7 +258,7 @@ namespace FENRATRA
 				case "begin": int.TryParse(value, out Lottery.Roulette.Begin); break;
 				case "max" : int.TryParse(value, out Lottery.Roulette.Max); break;
 				case "min" : int.TryParse(value, out Lottery.Roulette.Min); break;
-				case "speed" : float.TryParse(value, out Lottery.Roulette.Speed); break;
+				case "speed" : float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out Lottery.Roulette.Speed); break;
 			}
 			return true;
 		}
@@ -584,8 +585,8 @@ namespace FENRATRA
 		private static bool P_Load_FX_Fade(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "max": float.TryParse(value, out FX.Fade.Max); break;
-				case "speed": float.TryParse(value, out FX.Fade.Speed); break;
+				case "max": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out FX.Fade.Max); break;
+				case "speed": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out FX.Fade.Speed); break;
 			}
 			return true;
 		}
@@ -641,11 +642,11 @@ namespace FENRATRA
 			string value = p_xn.text();
 			switch (p_name) {
 				case "scale":
-					float.TryParse(value,out UI_Cfg.Button.Scale);
+					float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out UI_Cfg.Button.Scale);
 					UI_Cfg.Button.Scale_V3 = new Vector3(UI_Cfg.Button.Scale ,UI_Cfg.Button.Scale , UI_Cfg.Button.Scale);
 					break;
 				case "speed":
-					float.TryParse(value,out UI_Cfg.Button.Speed );
+					float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out UI_Cfg.Button.Speed );
 					break;
 			}
 			return true;
@@ -868,7 +869,7 @@ namespace FENRATRA
 			string value = p_xn.text();
 			switch (p_name) {
 				case "speed":
-					float.TryParse(value,out GameCfg_FENRATRA.Input_Cfg.VirtualButton.Speed);
+					float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out GameCfg_FENRATRA.Input_Cfg.VirtualButton.Speed);
 					break;
 			}
 			return true;
@@ -928,21 +929,21 @@ namespace FENRATRA
 		private static bool P_Load_Rule_BackAccel(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "delay": float.TryParse(value,out Rule.BackAccel.Delay); break;
+				case "delay": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.BackAccel.Delay); break;
 			}
 			return true;
 		}
 		private static bool P_Load_Rule_Knockout(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "time_0": float.TryParse(value,out Rule.Knockout.Ary_Time[0]); break;
-				case "time_1": float.TryParse(value,out Rule.Knockout.Ary_Time[1]); break;
-				case "time_2": float.TryParse(value,out Rule.Knockout.Ary_Time[2]); break;
-				case "time_3": float.TryParse(value,out Rule.Knockout.Ary_Time[3]); break;
-				case "time_4": float.TryParse(value,out Rule.Knockout.Ary_Time[4]); break;
-				case "time_5": float.TryParse(value,out Rule.Knockout.Ary_Time[5]); break;
-				case "show-last": float.TryParse(value,out Rule.Knockout.ShowLast); break;
-				case "tip-limit": float.TryParse(value,out Rule.Knockout.TipTime); break;
+				case "time_0": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.Ary_Time[0]); break;
+				case "time_1": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.Ary_Time[1]); break;
+				case "time_2": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.Ary_Time[2]); break;
+				case "time_3": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.Ary_Time[3]); break;
+				case "time_4": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.Ary_Time[4]); break;
+				case "time_5": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.Ary_Time[5]); break;
+				case "show-last": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.ShowLast); break;
+				case "tip-limit": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Rule.Knockout.TipTime); break;
 			}
 			return true;
 		}
@@ -971,16 +972,16 @@ namespace FENRATRA
 		private static bool P_Load_Result_Win(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "delay_begin": float.TryParse(value,out Result.Win.Delay_Begin); break;
-				case "delay_end": float.TryParse(value,out Result.Win.Delay_End); break;
+				case "delay_begin": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Result.Win.Delay_Begin); break;
+				case "delay_end": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Result.Win.Delay_End); break;
 			}
 			return true;
 		}
 		private static bool P_Load_Result_Fail(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "delay_begin": float.TryParse(value,out Result.Fail.Delay_Begin); break;
-				case "delay_end": float.TryParse(value,out Result.Fail.Delay_End); break;
+				case "delay_begin": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Result.Fail.Delay_Begin); break;
+				case "delay_end": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Result.Fail.Delay_End); break;
 			}
 			return true;
 		}
@@ -1014,9 +1015,9 @@ namespace FENRATRA
 		private static bool P_Load_Missile(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "speed": float.TryParse(value,out Missile.Speed); break;
-				case "life": float.TryParse(value,out Missile.Life); break;
-				case "cd": float.TryParse(value,out Missile.CD); break;
+				case "speed": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Missile.Speed); break;
+				case "life": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Missile.Life); break;
+				case "cd": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Missile.CD); break;
 			}
 			return true;
 		}
@@ -1028,7 +1029,7 @@ namespace FENRATRA
 		private static bool P_Load_Mission(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "refresh-time": float.TryParse(value,out Mission.RefreshTime); break;
+				case "refresh-time": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Mission.RefreshTime); break;
 			}
 			return true;
 		}
@@ -1081,32 +1082,32 @@ namespace FENRATRA
 		private static bool P_Load_Car(iXmlNode_QUALARA p_xn, string p_name, object p_ud) {
 			string value = p_xn.text();
 			switch (p_name) {
-				case "boost_add": float.TryParse(value,out Car.Boost_Add); break;
-				case "boost_time": float.TryParse(value,out Car.Boost_Time); break;
-				case "dash_time": float.TryParse(value,out Car.Dash_Time); break;
-				case "dashskid_time": float.TryParse(value,out Car.DashSkid_Time); break;
-				case "invincible": float.TryParse(value,out Car.Invincible); break;
-				case "missileinvincible": float.TryParse(value,out Car.MissileInvincible); break;
-				case "restore": float.TryParse(value,out Car.Restore); break;
-				case "shield": float.TryParse(value,out Car.Shield); break;
+				case "boost_add": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Boost_Add); break;
+				case "boost_time": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Boost_Time); break;
+				case "dash_time": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Dash_Time); break;
+				case "dashskid_time": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.DashSkid_Time); break;
+				case "invincible": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Invincible); break;
+				case "missileinvincible": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.MissileInvincible); break;
+				case "restore": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Restore); break;
+				case "shield": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Shield); break;
 				case "slope_max": Car.Slope_Maxs = String_QUALARA.toArray_Float(value); break;
-				case "slope_recoveyration": float.TryParse(value,out Car.Slope_RecoveryRatio); break;
-				case "slope_turnminspeed": float.TryParse(value,out Car.Slope_TurnMinSpeed); break;
-				case "slope_turntime": float.TryParse(value,out Car.Slope_TurnTime); break;
-				case "slope_playerturntime": float.TryParse(value,out Car.Slope_PlayerTurnTime); break;
-				case "slope_selfturntime": float.TryParse(value,out Car.Slope_SelfTurnTime); break;
-				case "slope_selfturnspeedratio": float.TryParse(value,out Car.Slope_SelfTurnSpeedRatio); break;
-				case "slope_turnangle": float.TryParse(value,out Car.Slope_TurnAngle); break;
-				case "slope_speed": float.TryParse(value,out Car.Slope_Speed); break;
-				case "speed_lowest": float.TryParse(value,out Car.Speed_Lowest); break;
-				case "stealth": float.TryParse(value,out Car.Stealth); break;
-				case "steer": float.TryParse(value,out Car.Steer); break;
+				case "slope_recoveyration": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_RecoveryRatio); break;
+				case "slope_turnminspeed": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_TurnMinSpeed); break;
+				case "slope_turntime": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_TurnTime); break;
+				case "slope_playerturntime": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_PlayerTurnTime); break;
+				case "slope_selfturntime": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_SelfTurnTime); break;
+				case "slope_selfturnspeedratio": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_SelfTurnSpeedRatio); break;
+				case "slope_turnangle": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_TurnAngle); break;
+				case "slope_speed": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Slope_Speed); break;
+				case "speed_lowest": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Speed_Lowest); break;
+				case "stealth": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Stealth); break;
+				case "steer": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Steer); break;
 				case "impact-control": Car.ImpactControl = Xml_QUALARA.parseText_Int(p_xn); break;
 				case "impact-dist": Car.ImpactDist = Xml_QUALARA.parseText_Float(p_xn); break;
 				case "impact-speed": Car.ImpactSpeed = Xml_QUALARA.parseText_Float(p_xn); break;
 				case "skid": int.TryParse(value,out Car.Skid); break;
-				case "wheel_speed": float.TryParse(value,out Car.WheelSpeed); break;
-				case "speed_ui": float.TryParse(value,out Car.Speed_UI); break;
+				case "wheel_speed": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.WheelSpeed); break;
+				case "speed_ui": float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture,out Car.Speed_UI); break;
 				case "wheel_static": Car.Ary_WheelStatic = String_QUALARA.toArray(value); break;
 				case "unusable": Car.Ary_Unusable = String_QUALARA.toArray(value); break;
 				case "blackcatIsOn": int.TryParse(value,out UIEV_Lottery.isOnBlack2); break;
@@ -1499,7 +1500,7 @@ namespace FENRATRA
 
         private static float P_parseText_Float(iXmlNode_QUALARA p_xn) {
             float val = 0;
-            float.TryParse(p_xn.text(), out val);
+            float.TryParse(p_xn.text(), NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             return val;
         }
         private static int P_parseText_Int(iXmlNode_QUALARA p_xn) {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using QUALARA;
+using System.Globalization;
 
 namespace TORLENEX
 {
@@ -133,7 +134,7 @@ namespace TORLENEX
             bool ret = m_Dict_Attr.ContainsKey(p_key);
             if (ret) {
                 val = m_Dict_Attr[p_key];
-                float.TryParse(val, out p_data);
+                float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out p_data);
             }
             p_desc = p_data;
             return ret;

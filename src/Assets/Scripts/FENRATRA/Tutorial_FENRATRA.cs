@@ -11,6 +11,7 @@ using QUALARA;
 using static QUALARA.UICore;
 
 using FUI;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -1954,7 +1955,7 @@ namespace FENRATRA
 		{
 			if(0.0f == m_Time_Limit)
 			{
-				float.TryParse(p_val, out m_Time_Limit);
+				float.TryParse(p_val, NumberStyles.Float, CultureInfo.InvariantCulture, out m_Time_Limit);
 			}
 		}
 		

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using QUALARA;
 using UnityEngine;
+using System.Globalization;
 
 namespace FENRATRA
 {
@@ -781,7 +782,7 @@ namespace FENRATRA
 		private static	float	P_parseText_Float( iXmlNode_QUALARA p_xn)
 		{
 			float	c;
-			float.TryParse( p_xn.text(), out c);
+			float.TryParse( p_xn.text(), NumberStyles.Float, CultureInfo.InvariantCulture, out c);
 			return c;
 		}
 
