@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 2: the first commit's own XML reader and quad math, on the engine stand-in.
+	// The first commit's own XML reader and quad math, on the engine stand-in.
 	public class BaseTests
 	{
 		const string Config =

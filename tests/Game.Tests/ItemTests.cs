@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 10: pickups, items, the offers in a race, the chase and the raiders, from the program's start.
+	// Pickups, items, the offers in a race, the chase and the raiders, from the program's start.
 	public class ItemTests : HostSession
 	{
 		// story, chapter 1: stage 1 (speed race) and stage 2 (versus) won, the result of stage 2 on the screen

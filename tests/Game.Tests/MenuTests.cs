@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 5: the menu's jobs from the program's start: the host builds the Main scene, runs frames and
+	// The menu's jobs from the program's start: the host builds the Main scene, runs frames and
 	// clicks by name, as a user types it (README's run command).
 	public class MenuTests : HostSession
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 9: the race's rules and modes from the program's start: story, time attack, knockout, versus, the
+	// The race's rules and modes from the program's start: story, time attack, knockout, versus, the
 	// tutorial's race, opponents, traffic and collisions, as a user types them in the host.
 	public class ModeTests : HostSession
 	{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 8: a free race from the program's start: main screen -> quick race -> speed race, arena 1 -> item shop
+	// A free race from the program's start: main screen -> quick race -> speed race, arena 1 -> item shop
 	// -> the Game scene, its rule page, countdown, race, result and back, as a user types it in the host.
 	public class RaceTests : HostSession
 	{

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 11: the ranking screen and the rank race against the ranking server's stand-in (stubs/RankServer),
+	// The ranking screen and the rank race against the ranking server's stand-in (stubs/RankServer),
 	// the host's requests going through it as their proxy.
 	public class RankTests : HostSession
 	{
