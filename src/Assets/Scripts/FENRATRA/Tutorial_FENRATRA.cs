@@ -30,7 +30,7 @@ namespace FENRATRA
 		
 		
 		private static int m_Index;
-		public static bool m_CanSkip;
+		public static bool m_CannotSkip;
 		private static int m_ArrowDir;
 		private static Vector3 m_ArrowPos;
 		
@@ -102,7 +102,7 @@ namespace FENRATRA
 		public static void Init()
 		{
 			m_Index = 0;
-			m_CanSkip = false;
+			m_CannotSkip = false;
 		}
 		
 		public static void Reset()
@@ -497,7 +497,7 @@ namespace FENRATRA
 		}
 		public static void SkipTutorial()
 		{
-			if(m_CanSkip)
+			if(m_CannotSkip)
 				return;
 			int end = 0;
 			for(int i=0;i<m_Ary_TS.Length;i++)
@@ -1647,10 +1647,10 @@ namespace FENRATRA
 		
 		private static bool p_Exec_CanSkip(TutorialScript_FENRATRA p_ts){
 			if(p_ts.Value == "0"){
-				m_CanSkip = true;
+				m_CannotSkip = true;
 				}
 			else if(p_ts.Value == "1")
-				m_CanSkip = false;
+				m_CannotSkip = false;
 			return true;
 		}
 		

@@ -70,7 +70,7 @@ namespace FENRATRA{
 		}
 		
 		static bool E_Check_Skip( Clickable p_tgt ){
-			if( Tutorial_FENRATRA.m_CanSkip )	return false;
+			if( Tutorial_FENRATRA.m_CannotSkip )	return false;
 			return true;
 		}
 		static void E_Click_Skip( Clickable p_tgt ){
