@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.AudioSource (Unity 4): no sound is played, but isPlaying follows Play, Pause,
-// UnPause and Stop, and ends after the clip's length (on Time.realtimeSinceStartup) unless it loops.
+// Stand-in for UnityEngine.AudioSource (Unity 4, with the UnPause of later versions that the effects' resume
+// calls): no sound is played, but isPlaying follows Play, Pause, UnPause and Stop, and ends after the clip's
+// length (on Time.realtimeSinceStartup) unless it loops.
 using System;
 
 namespace UnityEngine
