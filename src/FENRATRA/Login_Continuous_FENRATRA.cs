@@ -56,16 +56,12 @@ namespace FENRATRA {
 				Player_FENRATRA.me.Data.ContinuousLoginDay = day;
 				Player_FENRATRA.me.Data.ContinuousLoginTimes++;
 			}
-			// break continuous sign
-			else if (day > Player_FENRATRA.me.Data.ContinuousLoginDay + 1 || day < Player_FENRATRA.me.Data.ContinuousLoginDay) {
+			// break continuous sign (a day skipped, or a new year after one)
+			else {
 				Debug_FENRATRA.Log("break continuous sign: " + Player_FENRATRA.me.Data.ContinuousLoginDay + " < " + day);
 				Player_FENRATRA.me.Data.ContinuousLoginDay = day;
 				Player_FENRATRA.me.Data.ContinuousLoginTimes = 1;
 				Player_FENRATRA.me.Data.ContinuousLoginReceived = 0;
-			}
-			// error
-			else if (day < Player_FENRATRA.me.Data.ContinuousLoginDay) {
-				Debug_FENRATRA.Log("invalid sign: " + Player_FENRATRA.me.Data.ContinuousLoginDay + " > " + day);
 			}
 		}
 

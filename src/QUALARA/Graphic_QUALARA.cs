@@ -64,9 +64,6 @@ namespace QUALARA
 			{
 				return null;
 			}
-			p_w = tex2d.width;
-			p_h = tex2d.height;
-
 			Rect_QUALARA rectPixel;
 			if(p_rect == null)
 			{
