@@ -49,6 +49,10 @@ namespace FENRATRA {
 
 			UnityEngine.Shader v_shader = UnityEngine.Shader.Find("Unlit/Texture");
 			m_Mtrl_Default = new UnityEngine.Material(v_shader);
+			m_Mtrl_Top = new UnityEngine.Material(v_shader);
+			m_Mtrl_Glass = new UnityEngine.Material(UnityEngine.Shader.Find("FENRATRA/Unlit/Transparent"));
+			m_Mtrl_Ground = new UnityEngine.Material(v_shader);
+			m_Mtrl_Bar = new UnityEngine.Material(UnityEngine.Shader.Find("Specular"));
 			m_Mtrl_Light = new UnityEngine.Material(UnityEngine.Shader.Find("FENRATRA/Unlit/Transparent"));
 			m_Mtrl_Refl = new UnityEngine.Material(UnityEngine.Shader.Find("FENRATRA/MirrorReflection"));
 

@@ -971,10 +971,6 @@ namespace FENRATRA
 				return;
 			}
 			
-			Player_FENRATRA.me.Data.Gold    -= v_price;
-			Player_FENRATRA.me.Data.GoldSpend          += v_price;
-			Player_FENRATRA.me.Data.GoldSpend_Mission	+= v_price;
-			P_playFX();
 			string v_name = Chara_FENRATRA.getName_Design(m_Current);
 			
 			Value_Car_FENRATRA.CarData v_data = Value_FENRATRA.Car.Dict_Data[v_name];
@@ -1025,6 +1021,10 @@ namespace FENRATRA
 				
 				break;
 			}
+			Player_FENRATRA.me.Data.Gold    -= v_price;
+			Player_FENRATRA.me.Data.GoldSpend          += v_price;
+			Player_FENRATRA.me.Data.GoldSpend_Mission	+= v_price;
+			P_playFX();
 			v_role.setLevel(p_idx,v_level);
 			P_Update_Role ();
 		}

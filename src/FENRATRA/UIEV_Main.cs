@@ -1280,10 +1280,6 @@ private static void              P_Upgrade               (int p_idx             
     int     v_lvl                =     0;                          ////强化等级
     int     v_gold              =  (int)levelPrice[p_idx];
     if (Player_FENRATRA.me.Data.Gold < v_gold)        return;
-    P_playFX();
-    Player_FENRATRA.me.Data.Gold        -= v_gold;
-    Player_FENRATRA.me.Data.GoldSpend += v_gold;
-    Player_FENRATRA.me.Data.GoldSpend_Mission += v_gold;
     string v_name                  =  Chara_FENRATRA.getName_Design(m_Current );
     Value_Car_FENRATRA.CarData v_car    =  Value_FENRATRA.Car.Dict_Data[v_name];
     Value_Car_FENRATRA.LevelData v_car_lv;
@@ -1305,6 +1301,10 @@ private static void              P_Upgrade               (int p_idx             
         case 4:if (v_car_lv.Gold_Percent == 0) return;
             break;
     }
+    P_playFX();
+    Player_FENRATRA.me.Data.Gold        -= v_gold;
+    Player_FENRATRA.me.Data.GoldSpend += v_gold;
+    Player_FENRATRA.me.Data.GoldSpend_Mission += v_gold;
     v_role.setLevel(p_idx, v_lvl);
     BackSDKFlag(Time.realtimeSinceStartup,UpdateBuyState.BuyGoldInUpgrade);
     P_Update_Role(                       );                       ////更新Role
